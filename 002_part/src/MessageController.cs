@@ -17,6 +17,8 @@ public class MessageController : MonoBehaviour
 
 	public void show(string text, int speeker)
 	{
+		// The area shows itself: the story hides it between its messages.
+		this.gameObject.SetActive(true);
 		GameObjectUtil.getGameObject(this.gameObject, "MessageLabel").GetComponent<UILabel>().text = text;
 		// talker01 names the speaker by number: talker01 for Kasumi (speeker 1), talker02 for the
 		// exchange (speeker 2).
