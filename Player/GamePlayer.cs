@@ -227,8 +227,7 @@ public static partial class GamePlayer
 		Host.Frame(Dt);
 	}
 
-	// What an NGUI button's wiring does: calls the method on the object's components, as its
-	// event delegate does (on an inactive window too).
+	// What an NGUI button's wiring does, typed: the method on the named object's components.
 	static void Send(string name, string method, string arg)
 	{
 		GameObject go = Find(name);
@@ -242,6 +241,13 @@ public static partial class GamePlayer
 			else if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) value = f;
 			else value = arg;
 		}
+		Call(go, method, value);
+	}
+
+	// Calls the method on the object's components, as a button's event delegate does (on an
+	// inactive window too).
+	internal static void Call(GameObject go, string method, object value)
+	{
 		bool found = false;
 		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
 		{
@@ -259,10 +265,10 @@ public static partial class GamePlayer
 			catch (Exception e)
 			{
 				Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-				Console.WriteLine("send: " + name + "." + method + " failed: " + inner.GetType().Name + ": " + inner.Message);
+				Console.WriteLine("send: " + go.name + "." + method + " failed: " + inner.GetType().Name + ": " + inner.Message);
 			}
 		}
-		if (!found) Console.WriteLine("send: " + name + " has no " + method);
+		if (!found) Console.WriteLine("send: " + go.name + " has no " + method);
 	}
 
 	static void Show(string name)
@@ -271,5 +277,17 @@ public static partial class GamePlayer
 		if (go == null) { Console.WriteLine("show: no object named " + name); return; }
 		UILabel label = go.GetComponent<UILabel>();
 		Console.WriteLine(name + ": " + (go.activeInHierarchy ? "shown" : "hidden") + (label != null ? ", text \"" + label.text + "\"" : ""));
+	}
+}
+
+// NGUI wiring of a scene's button: a tap (OnClick) calls the method on the target's components.
+public class ButtonWiring : MonoBehaviour
+{
+	public GameObject target;
+	public string method;
+
+	void OnClick()
+	{
+		GamePlayer.Call(target, method, null);
 	}
 }

@@ -78,6 +78,7 @@ public static partial class GamePlayer
 			Add<UISprite>(Node("icon0" + i, levelUp, -200, 150 - i * 50));
 			Add<UILabel>(Node("Label0" + i, levelUp, 0, 150 - i * 50));
 		}
+		Wire(Button("CloseButton", levelUp, 0, -250), levelUp, "closeWindow");
 
 		// The new-ghost window; its close button hides it (DialogWindow.closeWindow) and gives the room back.
 		GameObject info = Host.CreatePrefab("Window/newGhostWin/newGhostInfo");
@@ -86,13 +87,15 @@ public static partial class GamePlayer
 		Add<UILabel>(Node("ghostInfoGhostName", info, 0, 200));
 		Add<UILabel>(Node("ghostInfoDesc", info, 0, -150));
 		Add<UITexture>(Node("ghostInfoGhostTex", info));
-		Node("X_button", info, 300, 200);
+		Wire(Button("X_button", info, 300, 200), info, "closeWindow");
 
 		GameObject cap = Host.CreatePrefab("Window/ScreenCap");
 		Add<UIPanel>(cap);
 		GameObject capTex = Node("ScreenTexture", cap);
 		Add<UITexture>(capTex);
 		Add<ScreenshotView>(cap).uiTexture = capTex;
+		Wire(Button("ShareButton", cap, 0, -250), cap, "socialSend");
+		Wire(Button("CloseButton", cap, 300, 250), cap, "closeWindow");
 
 		Add<UIPanel>(Host.CreatePrefab("Window/UIRoot_Buy"));
 
@@ -186,6 +189,8 @@ public static partial class GamePlayer
 		w.WhitePanel = Node("WhitePanel", root, 0, 0, 0, false);
 		Add<UIPanel>(w.WhitePanel).alpha = 0f;
 		w.FrontTapPanel = Node("FrontTapPanel", root, 0, 0, 0, false);
+		Wire(Button("UseButton", root, -100, -120), root, "onYesButton");
+		Wire(Button("CloseButton", root, 100, -120), root, "closeWindow");
 		MessageArea("MessageAreaItem", root, -220);
 	}
 }

@@ -34,6 +34,15 @@ public static partial class GamePlayer
 		return go;
 	}
 
+	// A button's NGUI wiring: a tap on it calls the method on the target (a collider takes the tap).
+	static void Wire(GameObject button, GameObject target, string method)
+	{
+		if (button.GetComponent<Collider>() == null) Add<BoxCollider>(button).size = new Vector3(80, 40, 1);
+		ButtonWiring w = Add<ButtonWiring>(button);
+		w.target = target;
+		w.method = method;
+	}
+
 	static UILabel Label(string name, GameObject parent, float x, float y, bool active = true)
 	{
 		return Add<UILabel>(Node(name, parent, x, y, 0, active));
@@ -268,7 +277,10 @@ public static partial class GamePlayer
 			exchange.ItemGameObj[i] = Node(items[i], exchangeItem, -250 + i % 3 * 250, 50);
 			Add<UISprite>(exchange.ItemGameObj[i]);
 			Node("FinishExchange0" + (i + 1), exchange.ItemGameObj[i], 0, 0, 0, false);
-			Node("change_" + items[i], exchangeItem, 0, 50, 0, false);
+			GameObject change = Node("change_" + items[i], exchangeItem, 0, 50, 0, false);
+			Wire(Button("YesButton", change, -100, -100), uiCam, "YesButtonClick");
+			Wire(Button("NoButton", change, 100, -100), uiCam, "NoButtonClick");
+			Wire(exchange.ItemGameObj[i], uiCam, (i < 3 ? "hamaya0" : "ofuda0") + (i % 3 + 1) + "Click");
 		}
 		Add<UISprite>(Node("rightHamayaBG", Node("rightHamayaTab", exchangeUI, 450, 100, 0, false)));
 		Add<UISprite>(Node("rightOfudaBG", Node("rightOfudaTab", exchangeUI, 450, -100, 0, false)));
@@ -284,7 +296,8 @@ public static partial class GamePlayer
 		Label("SESwitch", setting, 100, 0);
 		Label("VIBESwitch", setting, 100, -60);
 		Node("Help", dialog);
-		Node("X_button", dialog, 300, 200);
+		Wire(Button("X_button", dialog, 300, 200), dialog, "closeWindow");
+		foreach (string name in new[] { "BGM", "SE", "VIBE" }) Wire(Find(name + "Switch"), setting, "on" + name + "Switch");
 
 		// The review dialog: its button opens the store page.
 		GameObject review = Node("ReviewDialog", uiCam, 0, 60);
@@ -357,5 +370,20 @@ public static partial class GamePlayer
 		ui.Lv27 = lv["Lv27"];
 		ui.Lv30 = lv["Lv30"];
 		ui.Lv32 = lv["Lv32"];
+
+		// The buttons' wiring.
+		GameObject controller = main.gameObject;
+		Wire(dictButton, controller, "toDictionary");
+		Wire(Find("ButtonExchange"), controller, "toExhacge");
+		Wire(Find("ButtonRoom"), controller, "toRoom");
+		Wire(buyButton, controller, "onBuyButtonClick");
+		Wire(Find("ButtonHelp"), dialog, "showHelp");
+		Wire(Find("ButtonSetting"), dialog, "showSetting");
+		Wire(Find("ButtonItemUse"), uiCam, "showItemUseWindow");
+		Wire(Find("ButtonReturn"), uiCam, "playerPosChange");
+		Wire(levelUpSign, uiCam, "ShowlevelUpWindow");
+		Wire(lockOff, uiCam, "unHold");
+		Wire(Find("rightHamayaTab"), uiCam, "setHamayaMode");
+		Wire(Find("rightOfudaTab"), uiCam, "setOfudaMode");
 	}
 }

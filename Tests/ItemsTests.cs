@@ -22,7 +22,7 @@ public class ItemsTests : Play
 	}
 
 	// The item button (arrow or talisman) of the item window.
-	static void Use(string item) => Do("send UICamera showItemUseWindow", "tap " + item);
+	static void Use(string item) => Do("tap ButtonItemUse", "tap " + item);
 
 	static string ItemMessage => GameObjectUtil.getGameObject(Obj("MessageAreaItem"), "MessageLabel").GetComponent<UILabel>().text;
 
@@ -103,14 +103,14 @@ public class ItemsTests : Play
 		Main.hamayaUse = false;
 		Use("ItemHamaya");
 		Assert.Equal("Message 194", ItemMessage);
-		Do("send ItemUse(Clone) onYesButton");
+		Do("tap UseButton");
 		Run(0.1f);
 		Assert.Equal(40, Data.fire);
 		Assert.True(Main.hamayaUse);
 
 		Main.hamayaUse = false;
 		Use("ItemHamaya");
-		Do("send ItemUse(Clone) onYesButton");
+		Do("tap UseButton");
 		Assert.Equal("Message 192", ItemMessage);
 		Assert.Equal(40, Data.fire);
 		Do("tap MessageAreaItem");

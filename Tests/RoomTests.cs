@@ -32,7 +32,7 @@ public class RoomTests : Play
 		string[] session = {
 			"wait 4.7", "m5", "wait 3.2", "m5", "wait 2.2", "m2", "wait 0.2", "m3", "wait 2.2", "m3", "wait 0.2",
 			"m2", "wait 3.2", "m4", "wait 0.2", "m2", "wait 2.4", "m5", "wait 0.5", "drag 0 0 6", "wait 13", "m2",
-			"wait 0.2", "tap ghost01", "tap ghost01", "tap ghost01", "wait 1", "send newGhostInfo closeWindow",
+			"wait 0.2", "tap ghost01", "tap ghost01", "tap ghost01", "wait 1", "tap X_button",
 			"wait 0.5", "m7", "wait 1.5", "tap Fire(Clone)", "wait 1", "tap Fire(Clone)", "wait 1", "tap Fire(Clone)",
 			"wait 3", "m5", "wait 0.2", "m10", "wait 0.2", "m2", "wait 2.2", "m2", "wait 0.2", "m2", "wait 2.2", "m1",
 			"wait 0.2", "drag 0 150 2", "drag 0 -150 2", "wait 6.5", "m6", "wait 0.2" };
@@ -176,7 +176,7 @@ public class RoomTests : Play
 	{
 		GhostTwo();
 		Do(toPoint2);
-		Do("tap ghost02", "tap ghost02", "tap ghost02", "send newGhostInfo closeWindow", "wait 1.5");
+		Do("tap ghost02", "tap ghost02", "tap ghost02", "tap X_button", "wait 1.5");
 		Do("tap Fire(Clone)");
 		Assert.Equal(0, Data.fire);
 		Run(2f);
@@ -196,14 +196,14 @@ public class RoomTests : Play
 		Data.fire = 250;
 		Run(0.1f);
 		Assert.True(Obj("LevelUpsign").activeSelf);
-		Do("send UICamera ShowlevelUpWindow");
+		Do("tap LevelUpsign");
 		Assert.Equal(2, Data.level);
 		Assert.Equal(50, Data.fire);
 		Assert.False(Obj("LevelUpsign").activeSelf);
 		Transform window = Obj("LevelUp(Clone)").transform;
 		Assert.True(window.Find("icon02").gameObject.activeSelf);
 		Assert.False(window.Find("icon03").gameObject.activeSelf);
-		Do("send LevelUp(Clone) closeWindow", "wait 0.1");
+		Do("tap CloseButton", "wait 0.1");
 		Assert.Null(Obj("LevelUp(Clone)"));
 		Assert.Equal(661, Data.tutoProgress);
 		Assert.Equal(Msg(228), Text("MessageLabel"));

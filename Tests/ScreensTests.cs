@@ -55,7 +55,7 @@ public class ScreensTests : Play
 		Console.SetOut(log);
 		try
 		{
-			Do("send ScreenCap(Clone) socialSend");
+			Do("tap ShareButton");
 			Until(() => log.ToString().Contains("[share] "));
 		}
 		finally { Console.SetOut(console); }
@@ -118,7 +118,7 @@ public class ScreensTests : Play
 	public void DictionaryShowsExactlyTheGhostsMetWithTheirCounts()
 	{
 		Room(d => { d.debutGhostIds = new List<int> { 1, 3 }; d.ghostCount[0] = 4; d.ghostCount[2] = 1; });
-		Do("send Controller toDictionary", "wait 2.5");
+		Do("tap ButtonDictionary", "wait 2.5");
 		Assert.True(On<Camera>("DictCamera").enabled);
 		Assert.False(On<Camera>("Main Camera").enabled);
 		Assert.True(On<AudioSource>("DictionaryBgm").isPlaying);
@@ -132,7 +132,7 @@ public class ScreensTests : Play
 	public void ExchangeTradesFireForAnArrowAndSavesIt()
 	{
 		Room(d => d.fire = 120);
-		Do("send Controller toExhacge", "wait 2.5", "send UICamera hamaya01Click");
+		Do("tap ButtonExchange", "wait 2.5", "tap hamaya01");
 		Assert.Equal(Msg(181), Said("MessageExchange"));
 		Do("tap MessageExchange");
 		Assert.Equal(Msg(191), Said("MessageExchange"));
@@ -147,12 +147,12 @@ public class ScreensTests : Play
 	public void ExchangeRefusesAnOwnedItemAndTooLittleFireAndNoCancels()
 	{
 		Room(d => { d.fire = 600; d.hamaya01 = true; });
-		Do("send Controller toExhacge", "wait 2.5", "send UICamera hamaya01Click", "tap MessageExchange");
+		Do("tap ButtonExchange", "wait 2.5", "tap hamaya01", "tap MessageExchange");
 		Assert.Equal(Msg(193), Said("MessageExchange"));
-		Do("send UICamera hamaya02Click", "tap MessageExchange", "tap MessageExchange");
+		Do("tap hamaya02", "tap MessageExchange", "tap MessageExchange");
 		Assert.Equal(Msg(192), Said("MessageExchange"));
 		Assert.False(Obj("change_hamaya02").activeSelf);
-		Do("send UICamera setOfudaMode", "send UICamera ofuda01Click", "tap MessageExchange", "tap MessageExchange");
+		Do("tap rightOfudaTab", "tap fuda01", "tap MessageExchange", "tap MessageExchange");
 		Assert.True(Obj("change_fuda01").activeSelf);
 		Do("send UICamera NoButtonClick");
 		Assert.True(Obj("fuda01").activeSelf);
@@ -164,7 +164,7 @@ public class ScreensTests : Play
 	public void RoomButtonBringsTheRoomBack()
 	{
 		Room();
-		Do("send Controller toExhacge", "wait 2.5", "send Controller toRoom", "wait 2.5");
+		Do("tap ButtonExchange", "wait 2.5", "tap ButtonRoom", "wait 2.5");
 		Assert.True(On<Camera>("Main Camera").enabled);
 		Assert.False(On<Camera>("ExchangeCamera").enabled);
 		Assert.True(On<AudioSource>("Main Camera").isPlaying);
@@ -177,14 +177,14 @@ public class ScreensTests : Play
 	public void SettingShowsTheSavedSwitchesAndTheRoomWaitsWhileItIsOpen()
 	{
 		Room(d => d.SEOn = false);
-		Do("send DialogWindow showSetting");
+		Do("tap ButtonSetting");
 		Assert.Equal(("ON", "OFF", "ON"), (Text("BGMSwitch"), Text("SESwitch"), Text("VIBESwitch")));
 		Data.nextGhostCommingTime = TimeHelper.TickSec() - 1;
 		Run(2f);
 		Assert.Empty(All<Ghost>("ghost"));
-		Do("send DialogWindow closeWindow", "wait 1.5");
+		Do("tap X_button", "wait 1.5");
 		Assert.Single(All<Ghost>("ghost"));
-		Do("send DialogWindow showHelp");
+		Do("tap ButtonHelp");
 		Assert.True(Obj("Help").activeInHierarchy);
 		Assert.False(Obj("Setting").activeSelf);
 		Assert.False(Main.roomActionFlg);
@@ -194,7 +194,7 @@ public class ScreensTests : Play
 	public void MusicSwitchedOffIsMutedAtOnceAndAfterARestart()
 	{
 		Room();
-		Do("send DialogWindow showSetting", "send Setting onBGMSwitch");
+		Do("tap ButtonSetting", "tap BGMSwitch");
 		Assert.Equal("OFF", Text("BGMSwitch"));
 		Assert.True(On<AudioSource>("Main Camera").mute);
 		Restart();
@@ -239,7 +239,7 @@ public class ScreensTests : Play
 	public void BuyWindowPausesTheRoomUntilItCloses()
 	{
 		Room();
-		Do("send Controller onBuyButtonClick");
+		Do("tap ButtonBuyItem");
 		Assert.NotNull(GameObject.Find("UIRoot_Buy"));
 		Assert.False(Obj("UI Root").activeSelf);
 		Assert.False(Main.roomActionFlg);
@@ -264,7 +264,7 @@ public class ScreensTests : Play
 		Assert.Contains("YOUR_SPOT_ID_ANDROID", IMobileSdkAdsUnityPlugin.Shown);
 		Do("pause", "resume");
 		Assert.Equal(1, GoodAdHelper.Shown);
-		Do("send Controller toDictionary", "wait 2.5");
+		Do("tap ButtonDictionary", "wait 2.5");
 		Assert.False(BannerShown);
 	}
 
