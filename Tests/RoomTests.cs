@@ -215,7 +215,7 @@ public class RoomTests : Play
 	}
 
 	// Job 12: goods owed for 200 s away spawn, capped at level + 6; a tap on one or walking into one
-	// gives goodsId + 1 fires (the walk: CharacterController.Move into its trigger).
+	// gives goodsId + 1 fires (the walk: CharacterController.Move into its trigger); a tapped head 2.
 	[Fact]
 	public void CharmGoodsSpawnCappedAndGiveFiresByTapOrByWalkingIntoThem()
 	{
@@ -237,6 +237,12 @@ public class RoomTests : Play
 		Do("drag 0 150 1");
 		Assert.Equal(fires + 2, All<Fire>("fire").Length);
 		Assert.Equal(13, All<Mayoke>("mayoke").Length);
+
+		// The talisman's heads give 2 fires when tapped.
+		GameObject head = (GameObject)Object.Instantiate(Resources.Load("effect/namakubi_effect"));
+		head.transform.position = player.position + new Vector3(0f, 0f, 3f);
+		Do("tap namakubi_effect(Clone)");
+		Assert.Equal(fires + 4, All<Fire>("fire").Length);
 	}
 
 	// Job 14: a surprise ghost strikes when the player walks close: a life lost, red flash, the light
