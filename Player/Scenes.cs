@@ -357,19 +357,7 @@ public static partial class GamePlayer
 		ui.Finger1 = finger1;
 		ui.Finger2 = finger2;
 		ui.Finger_swipe = fingerSwipe;
-		ui.Lv5 = lv["Lv5"];
-		ui.Lv8_35 = lv["Lv8_35"];
-		ui.Lv11 = lv["Lv11"];
-		ui.Lv13 = lv["Lv13"];
-		ui.Lv15 = lv["Lv15"];
-		ui.Lv17 = lv["Lv17"];
-		ui.Lv19 = lv["Lv19"];
-		ui.Lv21 = lv["Lv21"];
-		ui.Lv23 = lv["Lv23"];
-		ui.Lv25 = lv["Lv25"];
-		ui.Lv27 = lv["Lv27"];
-		ui.Lv30 = lv["Lv30"];
-		ui.Lv32 = lv["Lv32"];
+		foreach (string name in levels) typeof(UIMain).GetField(name).SetValue(ui, lv[name]);
 
 		// The buttons' wiring.
 		GameObject controller = main.gameObject;
