@@ -92,11 +92,10 @@ namespace UnityEngine
     public static class Input
     {
         internal static Vector3 position;
-        internal static bool held, downNext, downNow;
+        internal static bool downNext, downNow;
 
         public static Vector3 mousePosition => position;
         public static bool GetMouseButtonDown(int button) => button == 0 && downNow;
-        public static bool GetMouseButton(int button) => button == 0 && held;
     }
 
     public static class Screen

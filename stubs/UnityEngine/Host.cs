@@ -103,7 +103,6 @@ namespace UnityEngine
         public static void SetMouse(Vector3 position, bool buttonDown)
         {
             Input.position = position;
-            Input.held = buttonDown;
             if (buttonDown) Input.downNext = true;
         }
 
@@ -131,7 +130,7 @@ namespace UnityEngine
             frameCount = 0;
             Time.timeScale = 1f;
             Input.position = Vector3.zero;
-            Input.held = Input.downNext = Input.downNow = false;
+            Input.downNext = Input.downNow = false;
             Application.targetFrameRate = -1;
             PlayerPrefs.ResetCache();
             Random.Reseed(0);
