@@ -11,9 +11,9 @@ public static partial class GamePlayer
 	// Roots of the scene objects the builders made, to find objects that are inactive.
 	static readonly List<GameObject> roots = new List<GameObject>();
 
-	public static void Setup()
+	public static void Setup(int seed = 0)
 	{
-		Host.Reset();
+		Host.Reset(seed);
 		roots.Clear();
 		Host.RegisterScene("first", BuildFirst);
 		Host.RegisterScene("splash", BuildSplash);
@@ -21,9 +21,10 @@ public static partial class GamePlayer
 		RegisterPrefabs();
 	}
 
+	// A launch seeds Random from the clock, as Unity's does.
 	public static void Boot()
 	{
-		Setup();
+		Setup(Environment.TickCount);
 		Host.LoadScene("first");
 	}
 

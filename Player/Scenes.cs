@@ -239,7 +239,7 @@ public static partial class GamePlayer
 		UILabel maxLvLabel = Label("MaxLvLabel", levelMeter, 0, -30, false);
 		GameObject buyButton = Button("ButtonBuyItem", uiCam, -200, 200);
 
-		GameObject messageArea = MessageArea("MessageArea", uiCam, -220);
+		GameObject messageArea = MessageArea("MessageArea", uiCam, -220, false);
 		GameObject black = Node("BlackBGPanel", uiCam, 0, 0, 0, false);
 		Add<UIPanel>(black);
 		foreach (string panel in new[] { "AppearancePanel", "WhiteBGPanel", "SchoolPanel", "EndingPanel", "EndingPanel2", "EndingPanel3", "EndingPanel4", "EndingPanel5" })

@@ -62,6 +62,7 @@ public class RoomTests : Play
 	public void StoriesOpenByLevelTimedStepsIgnoreTapsTheTalismanEndsAndTheEndingGoesToSplash()
 	{
 		Room(d => { d.level = 0; d.fire = 100; });
+		Assert.False(Obj("MessageArea").activeSelf);
 		Do("send UICamera ShowlevelUpWindow", "send LevelUp(Clone) closeWindow", "wait 0.1");
 		Assert.Equal(301, Data.tutoProgress);
 		Assert.Equal(Msg(78), Text("MessageLabel"));

@@ -98,6 +98,9 @@ public class ScreensTests : Play
 		Host.LoadScene("Main");
 		Run(0.1f);
 		Assert.Equal((1, 0, 0), (Data.tutoProgress, Data.level, Data.fire));
+		File.WriteAllText(Path.Combine(dataDir, "playerprefs.json"), "{\"UserData\":\"{");
+		Restart();
+		Assert.Equal((1, 0, 0), (Data.tutoProgress, Data.level, Data.fire));
 
 		Room(d => { d.hamaya02 = d.fuda02 = true; d.lastStartupDate = "2000/01/01"; });
 		Assert.Equal((5, 3), (Data.hamayaSCount, Data.fudaSCount));

@@ -108,14 +108,6 @@ public class Ghost : MonoBehaviour
 		Debug.Log("Ghost ofudaEffect id:" + ghostId + " ofudaId:" + Main.ofudaId);
 		switch (Main.ofudaId)
 		{
-		case 1:
-			// Ghosts come more often, and the ones here move faster.
-			speed *= 2f;
-			break;
-		case 4:
-			// Ghosts come less often, and the ones here slow down.
-			speed *= 0.5f;
-			break;
 		case 6:
 			// The exorcism effect: one tap is enough.
 			if (life > 1)

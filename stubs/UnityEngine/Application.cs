@@ -118,10 +118,14 @@ namespace UnityEngine
 
         static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.json");
 
-        static Dictionary<string, string> Values =>
-            values ??= File.Exists(FilePath)
-                ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
-                : new Dictionary<string, string>();
+        // A missing or unreadable file reads as an empty store, as Unity's PlayerPrefs never throws.
+        static Dictionary<string, string> Values => values ??= Read() ?? new Dictionary<string, string>();
+
+        static Dictionary<string, string> Read()
+        {
+            try { return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)); }
+            catch (Exception e) when (e is IOException || e is JsonException) { return null; }
+        }
 
         internal static void ResetCache() { values = null; }
 

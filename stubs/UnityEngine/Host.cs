@@ -113,7 +113,7 @@ namespace UnityEngine
                     Call(b, "OnApplicationPause", new object[] { paused });
         }
 
-        public static void Reset()
+        public static void Reset(int seed = 0)
         {
             objects.Clear();
             behaviours.Clear();
@@ -133,7 +133,7 @@ namespace UnityEngine
             Input.downNext = Input.downNow = false;
             Application.targetFrameRate = -1;
             PlayerPrefs.ResetCache();
-            Random.Reseed(0);
+            Random.Reseed(seed);
             Slider = null;
             Labels = new List<string>();
         }
