@@ -281,14 +281,16 @@ public static partial class GamePlayer
 	}
 }
 
-// NGUI wiring of a scene's button: a tap (OnClick) calls the method on the target's components.
+// NGUI wiring of a scene's button: a tap (OnClick) calls the method on the target's components
+// (a prefab's button names its scene target instead).
 public class ButtonWiring : MonoBehaviour
 {
 	public GameObject target;
+	public string targetName;
 	public string method;
 
 	void OnClick()
 	{
-		GamePlayer.Call(target, method, null);
+		GamePlayer.Call(target != null ? target : GameObject.Find(targetName), method, null);
 	}
 }

@@ -97,7 +97,12 @@ public static partial class GamePlayer
 		Wire(Button("ShareButton", cap, 0, -250), cap, "socialSend");
 		Wire(Button("CloseButton", cap, 300, 250), cap, "closeWindow");
 
-		Add<UIPanel>(Host.CreatePrefab("Window/UIRoot_Buy"));
+		// The purchase window; its close button calls Main.onPurchaseClose on the scene's Controller.
+		GameObject buy = Host.CreatePrefab("Window/UIRoot_Buy");
+		Add<UIPanel>(buy);
+		ButtonWiring buyClose = Add<ButtonWiring>(Button("CloseButton", buy, 300, 250));
+		buyClose.targetName = "Controller";
+		buyClose.method = "onPurchaseClose";
 
 		// Bloody hands on the wall, shown one by one, then faded (tag blood).
 		GameObject hands = Host.CreatePrefab("effect/Wall_BloodHand");

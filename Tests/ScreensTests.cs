@@ -246,7 +246,7 @@ public class ScreensTests : Play
 		Assert.NotNull(GameObject.Find("UIRoot_Buy"));
 		Assert.False(Obj("UI Root").activeSelf);
 		Assert.False(Main.roomActionFlg);
-		Do("send Controller onPurchaseClose", "wait 0.1");
+		Do("tap CloseButton", "wait 0.1");
 		Assert.Null(GameObject.Find("UIRoot_Buy"));
 		Assert.True(Obj("UI Root").activeSelf);
 		Assert.True(Main.roomActionFlg);
