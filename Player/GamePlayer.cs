@@ -57,10 +57,10 @@ public static partial class GamePlayer
 				break;
 			case "drag":
 				float dx, dy;
-				if (a.Length == 4 && float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+				if ((a.Length == 4 || a.Length == 5) && float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
 					&& float.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dy)
-					&& float.TryParse(a[3], NumberStyles.Float, CultureInfo.InvariantCulture, out s)) Drag(dx, dy, s);
-				else Console.WriteLine("usage: drag DX DY SECONDS");
+					&& float.TryParse(a[3], NumberStyles.Float, CultureInfo.InvariantCulture, out s)) Drag(dx, dy, s, a.Length == 5 ? a[4] : null);
+				else Console.WriteLine("usage: drag DX DY SECONDS [NAME]");
 				break;
 			case "send":
 				if (a.Length == 3 || a.Length == 4) Send(a[1], a[2], a.Length == 4 ? a[3] : null);
@@ -182,17 +182,53 @@ public static partial class GamePlayer
 		return first;
 	}
 
+	// NGUI's UI Root sits at the origin with one unit per pixel from the screen's center.
+	static Vector2 UIPoint(GameObject go) => new Vector2(Screen.width / 2f + go.transform.position.x, Screen.height / 2f + go.transform.position.y);
+
+	// The shown UI objects whose collider lies under the screen point.
+	static List<GameObject> UIUnder(Vector2 pos)
+	{
+		List<GameObject> under = new List<GameObject>();
+		foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType(typeof(BoxCollider)))
+		{
+			Vector3 l = box.transform.InverseTransformPoint(new Vector3(pos.x - Screen.width / 2f, pos.y - Screen.height / 2f, box.transform.position.z)) - box.center;
+			if (IsUI(box.gameObject) && Tappable(box.gameObject) && Math.Abs(l.x) <= box.size.x / 2 && Math.Abs(l.y) <= box.size.y / 2) under.Add(box.gameObject);
+		}
+		return under;
+	}
+
+	// An open window's full-screen backdrop collider lies over all that is outside the window, so a
+	// touch meant for that lands on it: the window, if one is open and go lies outside it.
+	static GameObject BlockingWindow(GameObject go)
+	{
+		foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType(typeof(BoxCollider)))
+		{
+			Transform window = box.transform.parent;
+			if (box.enabled && box.size.x >= Screen.width && box.size.y >= Screen.height && IsUI(box.gameObject) && !go.transform.IsChildOf(window))
+				return window.gameObject;
+		}
+		return null;
+	}
+
+	// Whether the touch reaches go; if not, says so.
+	static bool Reaches(string command, GameObject go)
+	{
+		GameObject window = BlockingWindow(go);
+		if (window != null) Console.WriteLine(command + ": the open window " + window.name + " takes the touch");
+		return window == null;
+	}
+
 	static void Tap(string name)
 	{
 		GameObject go = FindTappable(name);
 		if (go == null) { Console.WriteLine("tap: no object named " + name); return; }
 		if (!go.activeInHierarchy) { Console.WriteLine("tap: " + name + " is not shown"); return; }
 		if (!Tappable(go)) { Console.WriteLine("tap: " + name + (IsUI(go) ? " takes no touch now" : " is not in view")); return; }
+		if (!Reaches("tap", go)) return;
 		Vector2 pos;
 		if (IsUI(go))
 		{
-			// NGUI's UI Root sits at the origin with one unit per pixel from the screen's center.
-			pos = new Vector2(Screen.width / 2f + go.transform.position.x, Screen.height / 2f + go.transform.position.y);
+			pos = UIPoint(go);
 			Host.SetMouse(pos, true);
 			Press(go, pos);
 		}
@@ -207,14 +243,19 @@ public static partial class GamePlayer
 		Host.Frame(Dt);
 	}
 
-	// A finger pressed on the room, moved by (dx, dy) pixels over the given seconds, then lifted.
-	static void Drag(float dx, float dy, float seconds)
+	// A finger pressed on the room (or on the named UI object), moved by (dx, dy) pixels over the
+	// given seconds, then lifted. From a named object, as NGUI does: that object is pressed, each UI
+	// object the finger enters gets OnDragOver with it, and the release goes to it.
+	static void Drag(float dx, float dy, float seconds, string name)
 	{
-		GameObject ui = RoomReceiver();
-		if (ui == null) { Console.WriteLine("drag: no room here"); return; }
-		Vector2 pos = new Vector2(Screen.width / 2f, Screen.height / 2f);
+		GameObject ui = name == null ? RoomReceiver() : FindTappable(name);
+		if (ui == null) { Console.WriteLine(name == null ? "drag: no room here" : "drag: no object named " + name); return; }
+		if (name != null && (!IsUI(ui) || !Tappable(ui))) { Console.WriteLine("drag: " + name + " takes no touch now"); return; }
+		if (!Reaches("drag", ui)) return;
+		Vector2 pos = name == null ? new Vector2(Screen.width / 2f, Screen.height / 2f) : UIPoint(ui);
 		Touch(pos, ui, Vector2.zero);
 		ui.SendMessage("OnPress", true);
+		List<GameObject> over = UIUnder(pos);
 		int frames = Math.Max(1, (int)Math.Round(seconds / Dt));
 		Vector2 delta = new Vector2(dx / frames, dy / frames);
 		for (int i = 0; i < frames; i++)
@@ -222,6 +263,12 @@ public static partial class GamePlayer
 			pos = new Vector2(pos.x + delta.x, pos.y + delta.y);
 			Touch(pos, ui, delta);
 			ui.SendMessage("OnDrag", delta);
+			if (name != null)
+			{
+				List<GameObject> now = UIUnder(pos);
+				foreach (GameObject go in now) if (!over.Contains(go)) go.SendMessage("OnDragOver", ui);
+				over = now;
+			}
 			Host.Frame(Dt);
 		}
 		ui.SendMessage("OnPress", false);

@@ -73,6 +73,7 @@ public static partial class GamePlayer
 		GameObject levelUp = Host.CreatePrefab("Window/LevelUp");
 		Add<UIPanel>(levelUp);
 		Add<LevelUpWindow>(levelUp);
+		Backdrop(Node("Backdrop", levelUp));
 		for (int i = 1; i <= 5; i++)
 		{
 			Add<UISprite>(Node("icon0" + i, levelUp, -200, 150 - i * 50));
@@ -84,6 +85,7 @@ public static partial class GamePlayer
 		GameObject info = Host.CreatePrefab("Window/newGhostWin/newGhostInfo");
 		Add<UIPanel>(info);
 		Add<DialogWindow>(info);
+		Backdrop(Node("Backdrop", info));
 		Add<UILabel>(Node("ghostInfoGhostName", info, 0, 200));
 		Add<UILabel>(Node("ghostInfoDesc", info, 0, -150));
 		Add<UITexture>(Node("ghostInfoGhostTex", info));
@@ -91,6 +93,7 @@ public static partial class GamePlayer
 
 		GameObject cap = Host.CreatePrefab("Window/ScreenCap");
 		Add<UIPanel>(cap);
+		Backdrop(Node("Backdrop", cap));
 		GameObject capTex = Node("ScreenTexture", cap);
 		Add<UITexture>(capTex);
 		Add<ScreenshotView>(cap).uiTexture = capTex;
@@ -175,7 +178,7 @@ public static partial class GamePlayer
 		GameObject root = Host.CreatePrefab(path);
 		Add<UIPanel>(root);
 		ItemUseConfirmWindow w = Add<ItemUseConfirmWindow>(root);
-		w.backPanel = Node("TextureBack", root);
+		w.backPanel = Backdrop(Node("TextureBack", root));
 		Add<UISprite>(w.backPanel);
 		w.itemWindow = Node("ItemWindow", root, 0, 60);
 		ItemSelectButton hamaya = Add<ItemSelectButton>(Button("ItemHamaya", w.itemWindow, -150, 0));
@@ -193,7 +196,7 @@ public static partial class GamePlayer
 		w.itemNum = Label("ItemNum", root, 0, 0, false);
 		w.WhitePanel = Node("WhitePanel", root, 0, 0, 0, false);
 		Add<UIPanel>(w.WhitePanel).alpha = 0f;
-		w.FrontTapPanel = Node("FrontTapPanel", root, 0, 0, 0, false);
+		w.FrontTapPanel = Backdrop(Node("FrontTapPanel", root, 0, 0, 0, false));
 		Wire(Button("UseButton", root, -100, -120), root, "onYesButton");
 		Wire(Button("CloseButton", root, 100, -120), root, "closeWindow");
 		MessageArea("MessageAreaItem", root, -220);

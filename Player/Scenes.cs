@@ -34,6 +34,13 @@ public static partial class GamePlayer
 		return go;
 	}
 
+	// A window's backdrop: the full-screen collider behind its parts that an NGUI window has.
+	static GameObject Backdrop(GameObject go)
+	{
+		Add<BoxCollider>(go).size = new Vector3(Screen.width, Screen.height, 1);
+		return go;
+	}
+
 	// A button's NGUI wiring: a tap on it calls the method on the target (a collider takes the tap).
 	static void Wire(GameObject button, GameObject target, string method)
 	{
@@ -290,6 +297,7 @@ public static partial class GamePlayer
 		GameObject dialog = Node("DialogWindow", uiCam, 0, 0, 0, false);
 		Add<UIPanel>(dialog);
 		Add<DialogWindow>(dialog);
+		Backdrop(Node("Backdrop", dialog));
 		GameObject setting = Node("Setting", dialog);
 		Add<SettingWindow>(setting);
 		Label("BGMSwitch", setting, 100, 60);

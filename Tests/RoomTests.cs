@@ -171,13 +171,14 @@ public class RoomTests : Play
 		Assert.Equal(1, Data.ghostCount[1]);
 	}
 
-	// Job 10: a tapped fire flies to PointLabel and its tween's end credits 10 fire once, saved.
+	// Job 10: a tapped fire flies to PointLabel and its tween's end credits 10 fire once, saved; a
+	// drag that begins on a fire collects the fires it passes over, one on the room none.
 	[Fact]
 	public void ATappedFireFliesToThePointLabelAndGivesTenFireOnce()
 	{
 		GhostTwo();
 		Do(toPoint2);
-		Do("tap ghost02", "tap ghost02", "tap ghost02", "tap X_button", "wait 1.5");
+		Do("tap ghost02", "tap ghost02", "tap ghost02", "tap X_button", "wait 1.5", "drag 0 150 1");
 		Do("tap Fire(Clone)");
 		Assert.Equal(0, Data.fire);
 		Run(2f);
@@ -185,6 +186,12 @@ public class RoomTests : Play
 		Assert.Equal("10", Text("PointLabel"));
 		UserData.Load();
 		Assert.Equal(10, Data.fire);
+
+		Fire[] rest = All<Fire>("fire").Where(f => !f.scoreCounted).ToArray();
+		for (int i = 0; i < 2; i++) rest[i].transform.localPosition = new Vector3(-200 + i * 200, 0, 0);
+		Do("drag 300 0 1 Fire(Clone)", "wait 1");
+		UserData.Load();
+		Assert.Equal(30, Data.fire);
 	}
 
 	// Job 11: the sign shows once fire covers the next level; ShowlevelUpWindow pays, raises the

@@ -179,7 +179,7 @@ public class ScreensTests : Play
 	[Fact]
 	public void SettingShowsTheSavedSwitchesAndTheRoomWaitsWhileItIsOpen()
 	{
-		Room(d => d.SEOn = false);
+		Room(d => { d.SEOn = false; d.debutGhostIds = new List<int> { 1 }; });
 		Do("tap ButtonSetting");
 		Assert.Equal(("ON", "OFF", "ON"), (Text("BGMSwitch"), Text("SESwitch"), Text("VIBESwitch")));
 		Data.nextGhostCommingTime = TimeHelper.TickSec() - 1;
@@ -187,6 +187,9 @@ public class ScreensTests : Play
 		Assert.Empty(All<Ghost>("ghost"));
 		Do("tap X_button", "wait 1.5");
 		Assert.Single(All<Ghost>("ghost"));
+		// The open window takes the taps on the ghost behind it; once it is closed, a tap takes a life.
+		Do("send UICamera playerPosChange", "send UICamera playerPosChange", "tap ButtonSetting", "tap ghost02", "tap X_button", "tap ghost02");
+		Assert.Equal(2, All<Ghost>("ghost")[0].life);
 		Do("tap ButtonHelp");
 		Assert.True(Obj("Help").activeInHierarchy);
 		Assert.False(Obj("Setting").activeSelf);

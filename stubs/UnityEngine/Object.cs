@@ -33,6 +33,15 @@ namespace UnityEngine
         public static Object Instantiate(Object original) => Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position, rotation);
 
+        // The components of the type on active objects.
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = new List<Object>();
+            foreach (GameObject go in Host.objects)
+                if (go.live && go.activeInHierarchy) found.AddRange(go.components.FindAll(type.IsInstanceOfType));
+            return found.ToArray();
+        }
+
         static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null) return null;

@@ -53,6 +53,7 @@ namespace UnityEngine
         }
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
+        public bool IsChildOf(Transform parent) => this == parent || (parentTransform != null && parentTransform.IsChildOf(parent));
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
