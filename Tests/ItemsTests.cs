@@ -120,6 +120,8 @@ public class ItemsTests : Play
 	[Fact]
 	public void TheTalismanWorksOnEveryGhost()
 	{
+		// Seed 2 rolls effect 1.
+		GamePlayer.Setup(2);
 		Room(d => { d.fudaSCount = 1; d.nextGhostCommingTime = Now - 1; });
 		Use("ItemOfuda");
 		Assert.Equal(0, Data.fudaSCount);
@@ -130,13 +132,16 @@ public class ItemsTests : Play
 		if (Main.ofudaId == 3) Assert.Equal(40, Main.mayokeCount);
 		else Assert.InRange(Main.ofudaEndTime - Now, 299, 600);
 		Assert.Contains("Ghost ofudaEffect", said);
-		// Kasumi's messages about the effect are read, then the window closes.
+		// Kasumi's messages about the effect are read, one tap each, then the window closes.
+		List<string> read = new List<string>();
 		for (int i = 0; i < 5 && Obj("ItemUse(Clone)") != null; i++)
 		{
 			Run(1.6f);
+			read.Add(ItemMessage);
 			Do("tap MessageAreaItem");
 		}
 		Assert.Null(Obj("ItemUse(Clone)"));
+		Assert.Equal(read.Distinct(), read);
 		Assert.True(Main.roomActionFlg);
 	}
 
@@ -148,6 +153,10 @@ public class ItemsTests : Play
 		Main.fireNumFactor = 2;
 		Main.ghostCommingInterval = 20;
 		Main.ofudaEndTime = Now + 600;
+		// Charm goods owed (time away) spawn without using the timed talisman up.
+		Main.mayokeCount = 2;
+		Run(0.1f);
+		Assert.Equal(2, Main.ofudaId);
 		Use("ItemOfuda");
 		Assert.Equal("Message 213", ItemMessage);
 		Do("tap MessageAreaItem");

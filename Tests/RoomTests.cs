@@ -159,6 +159,9 @@ public class RoomTests : Play
 		Assert.Equal(2, ghost.life);
 		Do("tap ghost02", "tap ghost02");
 		Assert.Equal(3, All<Fire>("fire").Length);
+		// Each fire fades in after its own random delay.
+		Run(0.3f);
+		Assert.True(All<UIWidget>("fire").Select(w => w.alpha).Distinct().Count() > 1);
 		Assert.Equal(1, Data.ghostCount[1]);
 		Assert.Contains(2, Data.debutGhostIds);
 		Assert.InRange(Data.nextGhostCommingTime, now + 60, Now + 60);

@@ -168,6 +168,7 @@ public class ScreensTests : Play
 	{
 		Room();
 		Do("tap ButtonExchange", "wait 2.5", "tap ButtonRoom", "wait 2.5");
+		Assert.Same(Obj("Controller"), UICamera.fallThrough);
 		Assert.True(On<Camera>("Main Camera").enabled);
 		Assert.False(On<Camera>("ExchangeCamera").enabled);
 		Assert.True(On<AudioSource>("Main Camera").isPlaying);
@@ -223,6 +224,10 @@ public class ScreensTests : Play
 		Assert.Equal((600, 338), (On<UITexture>("ScreenTexture").width, On<UITexture>("ScreenTexture").height));
 		// The server has no text: the default one is shared.
 		Assert.Equal("text=Exorcising ghosts in my room! #ghostroom url= image=" + dataDir + "/screenshot.png (exists)", Share());
+		// Closing the preview releases its texture.
+		Texture shown = On<UITexture>("ScreenTexture").mainTexture;
+		Do("tap CloseButton");
+		Assert.True(shown == null);
 	}
 
 	[Fact]
@@ -264,6 +269,7 @@ public class ScreensTests : Play
 		Do("wait 1.1");
 		Assert.Equal(1, IMobileBunner.iMobileBunnerID);
 		Assert.True(BannerShown);
+		Assert.Contains("YOUR_BANNER_SPOT_ID_ANDROID", IMobileSdkAdsUnityPlugin.Started);
 		long next = Data.nextGhostCommingTime;
 		Do("tap ButtonCM");
 		Assert.Equal(next - 10, Data.nextGhostCommingTime);

@@ -138,7 +138,7 @@ public class Fire : MonoBehaviour
 			}
 		}else
 		{
-			if(wait < waitTime)
+			if(waitTime < wait)
 			{
 				waitTime += Time.deltaTime;
 				return;

@@ -32,7 +32,7 @@ public class IMobileBunner : MonoBehaviour {
 		IMobileSdkAdsUnityPlugin.start(SPOT_A);
 		
 		IMobileSdkAdsUnityPlugin.registerInline(PUBLISHER, MEDIA_A_BUNNER, SPOT_A_BUNNER);
-		IMobileSdkAdsUnityPlugin.start(SPOT_A);
+		IMobileSdkAdsUnityPlugin.start(SPOT_A_BUNNER);
 	
 	}
 

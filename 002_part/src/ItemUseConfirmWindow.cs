@@ -553,9 +553,6 @@ public class ItemUseConfirmWindow : MonoBehaviour {
             this.mc.show(msg.text, msg.speeker);
             while (!this.readedFlg) { yield return null; }
             readedFlg = false;
-            // After 200 is read the flag is reset, so this third wait lasts until one more read
-            // arrives.
-            while (!readedFlg) { yield return null; }
             break;
         case 2:
             msg = MessageData.MasterByID(201);

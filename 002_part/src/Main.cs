@@ -2,6 +2,7 @@ using Soomla.Store;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class Main : MonoBehaviour
@@ -388,7 +389,8 @@ public class Main : MonoBehaviour
 				if (InRoomGhost.inRoomGhostList.Count < this.userData.getMaxGhost())
 				{
 					int j = 0;
-					while (j < this.userData.getMaxGhost() - InRoomGhost.inRoomGhostList.Count)
+					int missing = this.userData.getMaxGhost() - InRoomGhost.inRoomGhostList.Count;
+					while (j < missing)
 					{
 						InRoomGhost irg = new InRoomGhost();
 						InRoomGhost.inRoomGhostList.Add(irg);
@@ -787,8 +789,12 @@ public class Main : MonoBehaviour
 			mymsc.onTrigger += this.onMayokeTrigger;
 			mymsc.goodsId = num;
 		}
-		// An active ofuda is used up by one spawn batch, and the owed count is always cleared.
-		Main.ofudaId = 0;
+		// An ofuda with no end time (3 and 7 only owe charm items) is used up by one spawn batch; a
+		// timed one runs until its expiry in Update. The owed count is always cleared.
+		if (Main.ofudaId == 3 || Main.ofudaId == 7)
+		{
+			Main.ofudaId = 0;
+		}
 		Main.mayokeCount = 0;
 	}
 
@@ -1194,7 +1200,7 @@ public class Main : MonoBehaviour
 	{
 		GameObject[] bgms = GameObject.FindGameObjectsWithTag("BGM");
 		GameObject[] sownds = GameObject.FindGameObjectsWithTag("SoundEffect");
-		sownds = GameObject.FindGameObjectsWithTag("door");
+		sownds = sownds.Concat(GameObject.FindGameObjectsWithTag("door")).ToArray();
 		GameObject[] array = bgms;
 		for (int i = 0; i < array.Length; i++)
 		{

@@ -60,6 +60,9 @@ public class ScreenshotView : MonoBehaviour {
 	public void closeWindow(){
 		// The banner hidden for the capture is shown again only here.
 		Bunner.bunnerShow ();
+		// The preview's texture and download are released with the window.
+		Destroy (tex);
+		www.Dispose ();
 		Destroy (gameObject);
 	}
 }

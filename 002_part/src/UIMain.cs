@@ -206,7 +206,7 @@ public class UIMain : MonoBehaviour {
         baseIFSetting();
         playerPosPreset();
     }
-    void onEnable() {
+    void OnEnable() {
         Debug.Log("############ OnEnable #############");
         UICamera.fallThrough = GameObject.Find("Controller");
     }
@@ -3053,10 +3053,10 @@ public class UIMain : MonoBehaviour {
             }
             
             if (fire.fireY < -240){
-                fire.fireX += UnityEngine.Random.Range(80, 150);
+                fire.fireY += UnityEngine.Random.Range(80, 150);
             }
-            if (fire.fireY >  24){
-                fire.fireX -= UnityEngine.Random.Range(80, 150);
+            if (fire.fireY > 240){
+                fire.fireY -= UnityEngine.Random.Range(80, 150);
             }
             
         }

@@ -42,6 +42,9 @@ namespace UnityEngine
         public byte[] bytes => data ?? new byte[0];
         public string text => data == null ? "" : Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
 
+        // Lets the downloaded bytes go.
+        public void Dispose() { data = null; }
+
         public Texture2D texture
         {
             get { var t = new Texture2D(0, 0); LoadImageIntoTexture(t); return t; }
