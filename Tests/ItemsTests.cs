@@ -187,7 +187,7 @@ public class ItemsTests : Play
 		Run(0.5f);
 		Vector3 toGhost = Obj("ghost02").transform.position - me.position;
 		toGhost.y = 0;
-		Assert.True(Obj("LockOff").activeSelf);
+		Assert.True(Obj("LockOff").activeSelf && Obj("LockIcon").activeSelf);
 		Assert.True(Dot(me.forward, toGhost.normalized) > 0.99f);
 		Do("send UICamera unHold");
 		Assert.False(Obj("LockOff").activeSelf);

@@ -161,6 +161,9 @@ public class ScreensTests : Play
 		Assert.True(Obj("fuda01").activeSelf);
 		Assert.False(Obj("change_fuda01").activeSelf);
 		Assert.Equal((600, false, false), (Data.fire, Data.hamaya02, Data.fuda01));
+		// A confirmation left open closes when the tab changes.
+		Do("tap MessageExchange", "tap fuda01", "tap MessageExchange", "tap MessageExchange", "tap rightHamayaTab");
+		Assert.False(Obj("change_fuda01").activeSelf);
 	}
 
 	[Fact]

@@ -86,6 +86,8 @@ public class UIExchange : MonoBehaviour {
 	}
 	
 	public void setHamayaMode() {
+		// A confirmation left open is cancelled, so its Yes cannot buy on an old check.
+		NoButtonClick();
 		// The higher depth draws the selected tab's background over the other one. 501 over 500
 		// marks hamaya as active.
 		GameObject.Find("rightHamayaBG").GetComponent<UISprite>().depth = 501;
@@ -121,6 +123,7 @@ public class UIExchange : MonoBehaviour {
 	}
 
 	public void setOfudaMode() {
+		NoButtonClick();
 		GameObject.Find("rightHamayaBG").GetComponent<UISprite>().depth = 500;
 		GameObject.Find("rightOfudaBG").GetComponent<UISprite>().depth  = 501;
 

@@ -2964,7 +2964,7 @@ public class UIMain : MonoBehaviour {
         Debug.Log("**************** HOLD *************************");
         
         holdObj = obj;
-        lockOff.SetActive(true);
+        lockIcon.SetActive(true);
     }
 
     public void unHold()
