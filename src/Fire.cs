@@ -114,10 +114,10 @@ public class Fire : MonoBehaviour
 
 			// The tweens are re-enabled and the target updated every frame, so the flight follows
 			// the label if it moves.
-			TweenScale scale = gameObject.GetComponent<TweenScale>() as TweenScale;
+			TweenScale scale = gameObject.GetComponent<TweenScale>();
 			scale.enabled = true;
 
-			TweenPosition tp = gameObject.GetComponent<TweenPosition>() as TweenPosition;
+			TweenPosition tp = gameObject.GetComponent<TweenPosition>();
 
 			tp.from.x = gameObject.transform.localPosition.x;
 			tp.from.y = gameObject.transform.localPosition.y;
@@ -125,7 +125,7 @@ public class Fire : MonoBehaviour
 			tp.to.y = GameObject.Find("PointLabel").transform.localPosition.y;
 			tp.enabled = true;
 
-			TweenAlpha ta = gameObject.GetComponent<TweenAlpha>() as TweenAlpha;
+			TweenAlpha ta = gameObject.GetComponent<TweenAlpha>();
 			ta.enabled = true;
 
 		}else if(status == 2)
@@ -133,7 +133,7 @@ public class Fire : MonoBehaviour
 			// The flame is hidden only after more than 30 frames in the fade state.
 			if (frameCount > 30)
 			{
-				UIWidget widget = gameObject.GetComponent<UIWidget>() as UIWidget;
+				UIWidget widget = gameObject.GetComponent<UIWidget>();
 				widget.alpha = 0;
 			}
 		}else
@@ -149,7 +149,7 @@ public class Fire : MonoBehaviour
 			if(alpha<0.7f)
 			{
 				alpha += 0.05f;
-				UIWidget widget = gameObject.GetComponent<UIWidget>() as UIWidget;
+				UIWidget widget = gameObject.GetComponent<UIWidget>();
 				widget.alpha = alpha;
 			}else
 			{
@@ -169,7 +169,7 @@ public class Fire : MonoBehaviour
 			
 			
 			// A sine of a counter that rises every second frame makes the flame bob up and down.
-			speed =	Mathf.Sin((float)count)/5;
+			speed =	Mathf.Sin(count)/5;
 			
 			if(frameCount%2 == 0)
 			{
