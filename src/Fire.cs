@@ -50,8 +50,7 @@ public class Fire : MonoBehaviour
 		// together; it also scales the float speed.
 		wait = Random.value *0.8f;
 		iTween.MoveTo(gameObject, iTween.Hash("x", fireX , "y",fireY, "islocal", true));
-		GameObject obj = GameObject.Find ("Player");
-		con = obj.GetComponent<CharacterController>();
+		con = GameObject.Find ("Player").GetComponent<CharacterController>();
 				
 	}
 
@@ -83,14 +82,14 @@ public class Fire : MonoBehaviour
 		}
 	}
 	
-	void OnDragOver(GameObject o)
+	void OnDragOver(GameObject draggedObject)
 	{
 
-		Debug.Log (o.tag + ":cccccccccccccccccc");
+		Debug.Log (draggedObject.tag + ":cccccccccccccccccc");
 
 		// Dragging over another object tagged "fire" collects this flame too, but only if a press
 		// handler is attached.
-		if(fireOnPress != null && o.tag == "fire")
+		if(fireOnPress != null && draggedObject.tag == "fire")
 		{
 			status = 1;
 			statusChange = true;
