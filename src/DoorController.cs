@@ -41,16 +41,14 @@ public class DoorController : MonoBehaviour
 			// The collider stays off for the whole swing, so the door can't be clicked again until
 			// it has closed.
 			this.collider.enabled = false;
-			string clipName1 = "room_door_O";
-			string clipName2 = "refrigerater1_O";
 			// doortype 0 uses the room door sounds, any other value the refrigerator sounds.
 			if(doortype == 0)
 			{
-				this.audio.clip = Main.sm.clip[clipName1];
+				this.audio.clip = Main.sm.clip["room_door_O"];
 				this.audio.Play();
 			}else
 			{
-				this.audio.clip = Main.sm.clip[clipName2];
+				this.audio.clip = Main.sm.clip["refrigerater1_O"];
 				this.audio.Play();
 			}
 	
@@ -91,15 +89,13 @@ public class DoorController : MonoBehaviour
 			leftVal *= -1;
 			doorState = false;
 			this.collider.enabled = true;
-			string clipName3 = "room_door_C";
-			string clipName4 = "refrigerater1_C";
 			if(doortype == 0)
 			{
-				this.audio.clip = Main.sm.clip[clipName3];
+				this.audio.clip = Main.sm.clip["room_door_C"];
 				this.audio.Play();
 			}else
 			{
-				this.audio.clip = Main.sm.clip[clipName4];
+				this.audio.clip = Main.sm.clip["refrigerater1_C"];
 				this.audio.Play();
 			}
 		}
