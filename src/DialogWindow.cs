@@ -21,8 +21,8 @@ public class DialogWindow : MonoBehaviour {
         GameObjectUtil.setActive(this.gameObject, "Help", false);
 
         this.gameObject.SetActive(true);
-        SettingWindow script = GameObjectUtil.getGameObject(this.gameObject, "Setting").GetComponent<SettingWindow>();
-        script.show();
+        SettingWindow settingWindow = GameObjectUtil.getGameObject(this.gameObject, "Setting").GetComponent<SettingWindow>();
+        settingWindow.show();
 
         // Room interaction stays off until closeWindow sets this flag back to true.
         Main.roomActionFlg = false;
