@@ -17,15 +17,15 @@ public class InRoomGhost
 	{
 		Debug.Log("loadGhost id:" + ghostData.id + " new:" + newGhost + " surprise:" + surprise);
 		GhostAppearData appear = GhostAppearData.MasterByID(ghostData.id);
-		GameObject obj = new GameObject("ghost" + ghostData.id.ToString("00"));
-		obj.tag = "ghost";
-		obj.transform.position = new Vector3(appear.posX, appear.posY, appear.posZ);
-		obj.transform.rotation = Quaternion.Euler(0f, appear.rotY, 0f);
+		GameObject ghostObject = new GameObject("ghost" + ghostData.id.ToString("00"));
+		ghostObject.tag = "ghost";
+		ghostObject.transform.position = new Vector3(appear.posX, appear.posY, appear.posZ);
+		ghostObject.transform.rotation = Quaternion.Euler(0f, appear.rotY, 0f);
 		// About the size of a person, so a tap on the ghost hits it.
-		BoxCollider box = obj.AddComponent<BoxCollider>();
+		BoxCollider box = ghostObject.AddComponent<BoxCollider>();
 		box.size = new Vector3(0.8f, 1.8f, 0.8f);
 
-		Ghost ghost = obj.AddComponent<Ghost>();
+		Ghost ghost = ghostObject.AddComponent<Ghost>();
 		ghost.ghostId = ghostData.id;
 		ghost.life = ghostData.life;
 		ghost.newGhost = newGhost;
@@ -36,10 +36,10 @@ public class InRoomGhost
 		if (prefab != null)
 		{
 			GameObject art = (GameObject)Object.Instantiate(prefab);
-			art.transform.parent = obj.transform;
+			art.transform.parent = ghostObject.transform;
 			art.transform.localPosition = Vector3.zero;
 			art.transform.localRotation = Quaternion.identity;
 		}
-		this.ghostObj = obj;
+		this.ghostObj = ghostObject;
 	}
 }
