@@ -2863,7 +2863,7 @@ public class UIMain : MonoBehaviour {
                 {
                     if (moveMode == MOVE_MODE_FORWARD_BACK || userData.data.tutoProgress == 51)
                     {
-                        moveMode = 1;
+                        moveMode = MOVE_MODE_UPDOWN;
                         movePlus.SetActive(false);
                         moveArrow.SetActive(true);
                     }
