@@ -3360,8 +3360,8 @@ public class UIMain : MonoBehaviour {
     }
 
     public void showItemUseWindow(){
-        GameObject levelUpPrefab = (GameObject)Resources.Load("Window/ItemUse");
-        GameObject.Instantiate(levelUpPrefab);
+        GameObject itemUsePrefab = (GameObject)Resources.Load("Window/ItemUse");
+        GameObject.Instantiate(itemUsePrefab);
         Main.roomActionFlg = false;
     }
     
