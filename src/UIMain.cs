@@ -3334,18 +3334,18 @@ public class UIMain : MonoBehaviour {
                 GameObject.Find("Label04").SetActive(false);
                 GameObject.Find("icon05").SetActive(false);
                 GameObject.Find("Label05").SetActive(false);
-				GameObject[] ghosts1 = GameObject.FindGameObjectsWithTag("ghost");
-		        foreach (GameObject ghost in ghosts1)
+				GameObject[] ghosts = GameObject.FindGameObjectsWithTag("ghost");
+		        foreach (GameObject ghost in ghosts)
 		        {
 		            Destroy(ghost);
 		        }
-		        GameObject[] mayokes1 = GameObject.FindGameObjectsWithTag("mayoke");
-		        foreach (GameObject mayoke in mayokes1)
+		        GameObject[] mayokes = GameObject.FindGameObjectsWithTag("mayoke");
+		        foreach (GameObject mayoke in mayokes)
 		        {
 		            Destroy(mayoke);
 		        }
-		        GameObject[] fires1 = GameObject.FindGameObjectsWithTag("fire");
-		        foreach (GameObject fire in fires1)
+		        GameObject[] fires = GameObject.FindGameObjectsWithTag("fire");
+		        foreach (GameObject fire in fires)
 		        {
 		            Destroy(fire);
 		        }
