@@ -3226,7 +3226,6 @@ public class UIMain : MonoBehaviour {
 		int levelPoint = userData.needLevelUpPoint(userData.data.level);
 		userData.data.fire -= levelPoint;
 		Main.firePoint = userData.data.fire;
-		userData.data.fire = userData.data.fire;
 		// Moves the next ghost arrival 60 earlier on the TickSec clock.
 		userData.data.nextGhostCommingTime -= 60;
 
