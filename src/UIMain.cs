@@ -2849,8 +2849,6 @@ public class UIMain : MonoBehaviour {
                 if (holdObj != null)
                 {
 
-                    Vector3 ghostPos = holdObj.transform.position;
-
                     con.Move(con.transform.right * vec.x * Time.deltaTime * 0.01f);
                     con.Move(con.transform.forward * vec.y * Time.deltaTime * 0.01f);
                 }
