@@ -114,7 +114,7 @@ public class UIMain : MonoBehaviour {
     /// Gate for tutorialProcess: true means run the current step once.
     /// </summary>
     public static bool tutoFlg = false;
-    float tutoControllTime;
+    float tutoControlTime;
 
 
     int playerPresetNum = 0;
@@ -873,16 +873,16 @@ public class UIMain : MonoBehaviour {
                 GameObject TutoGuide = (GameObject)Instantiate(tutoGuidePrefab);
                 TutoGuide.name = "TutoGuide";
                 userData.data.tutoProgress = 51;
-                tutoControllTime = 0f;
+                tutoControlTime = 0f;
                 tutoFlg = true;
                 break;
             case 51:
-                tutoControllTime += Time.deltaTime;
+                tutoControlTime += Time.deltaTime;
                 tutoFlg = true;
                 mainController();
                 // Advances when the player walks past x 3 or after 7 seconds, whichever comes
                 // first. mainController is called above so the player can move during this step.
-                if (con.transform.position.x < 3 || tutoControllTime > 7f)
+                if (con.transform.position.x < 3 || tutoControlTime > 7f)
                 {
                     Destroy(GameObject.Find("TutoGuide").gameObject);
                     GameObject firstGhostActionPrefab = (GameObject)Resources.Load("FirstGhostAction/FirstGhostAction1");
@@ -940,7 +940,7 @@ public class UIMain : MonoBehaviour {
                 {
                     userData.data.tutoProgress = 105;
                     messageArea.SetActive(true);
-                    tutoControllTime = 0f;
+                    tutoControlTime = 0f;
                 }
 
                 break;
@@ -948,10 +948,10 @@ public class UIMain : MonoBehaviour {
                 tutoFlg = true;
 
                 LevelMeter.SetActive(true);
-                tutoControllTime += Time.deltaTime;
+                tutoControlTime += Time.deltaTime;
                 // Half a second after the exorcism the message area is hidden. The step then waits
                 // until the window named newGhostInfo, opened by exorcismAction, is gone.
-                if (tutoControllTime > 0.5f)
+                if (tutoControlTime > 0.5f)
                 {
                     messageArea.SetActive(false);
                     mc.cannottext = false;
@@ -1007,7 +1007,7 @@ public class UIMain : MonoBehaviour {
                 messageArea.SetActive(false);
                 // The 0.1 s WaitTime moves the sequence to 119.
                 StartCoroutine(WaitTime(.1f));
-                tutoControllTime = 0f;
+                tutoControlTime = 0f;
                 Finger_swipe.SetActive(true);
 
                 GameObject swipePrefab = (GameObject)Resources.Load("Window/SwipeTutoGuide");
@@ -1016,10 +1016,10 @@ public class UIMain : MonoBehaviour {
                 break;
             case 119:
                 tutoFlg = true;
-                tutoControllTime += Time.deltaTime;
+                tutoControlTime += Time.deltaTime;
                 // After 5 seconds any remaining fires are credited through onFirePress and
                 // removed, and the counter is forced to 0.
-                if (tutoControllTime > 5f)
+                if (tutoControlTime > 5f)
                 {
 
                     GameObject[] fires = GameObject.FindGameObjectsWithTag("fire");
@@ -1182,7 +1182,7 @@ public class UIMain : MonoBehaviour {
             case 202:
                 tutoFlg = true;
                 messageArea.SetActive(false);
-                tutoControllTime = 0f;
+                tutoControlTime = 0f;
                 GameObject slidePrefab = (GameObject)Resources.Load("Window/SlideTutoGuide");
                 GameObject slideTutoGuide = (GameObject)Instantiate(slidePrefab);
                 slideTutoGuide.name = "SlideTutoGuide";
@@ -1192,12 +1192,12 @@ public class UIMain : MonoBehaviour {
                 break;
             case 203:
                 tutoFlg = true;
-                tutoControllTime += Time.deltaTime;
+                tutoControlTime += Time.deltaTime;
                 mainController();
                 // Ten seconds of free movement, then step 211.
-                if (tutoControllTime > 10f)
+                if (tutoControlTime > 10f)
                 {
-                    tutoControllTime = 0;
+                    tutoControlTime = 0;
                     userData.data.tutoProgress = 211;
                 }
                 break;
