@@ -1426,9 +1426,9 @@ public class UIMain : MonoBehaviour {
             case 502:
                 Boolean debutGhostIdsNeedAdd = true;
                 // Ghost 36 is added to debutGhostIds once; the loop is only a duplicate check.
-                foreach (int di in userData.data.debutGhostIds)
+                foreach (int debutId in userData.data.debutGhostIds)
                 {
-                    if (di == 36)
+                    if (debutId == 36)
                     {
                         debutGhostIdsNeedAdd = false;
                     }
@@ -3075,8 +3075,8 @@ public class UIMain : MonoBehaviour {
 
             // Adds the ghost to debutGhostIds only once; the loop is a duplicate check.
             Boolean debutGhostIdsNeedAdd =true;
-            foreach(int di in userData.data.debutGhostIds){
-                 if(di == obj.GetComponent<Ghost>().ghostId){
+            foreach(int debutId in userData.data.debutGhostIds){
+                 if(debutId == obj.GetComponent<Ghost>().ghostId){
                     debutGhostIdsNeedAdd =false;
                  }
                  
