@@ -906,12 +906,12 @@ public class UIMain : MonoBehaviour {
                 con.transform.position = new Vector3(1.7659f, -.5f, 12.8f);
                 con.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                 InRoomGhost ghost = new InRoomGhost();
-                GhostActionData a1 = GhostActionData.MasterByID(1);
+                GhostActionData ghostAction = GhostActionData.MasterByID(1);
                 // The first ghost is loaded with its move and in-camera-approach flags set to 0.
-                a1.moveFlg = 0;
-                a1.inCameraComeFlg = 0;
+                ghostAction.moveFlg = 0;
+                ghostAction.inCameraComeFlg = 0;
 
-                ghost.loadGhost(GhostData.MasterByID(1), a1, true, false);
+                ghost.loadGhost(GhostData.MasterByID(1), ghostAction, true, false);
                 moveArrow.SetActive(false);
                 mc.cannottext = true;
                 KasumiObj.SetActive(true);
