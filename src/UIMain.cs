@@ -2800,10 +2800,10 @@ public class UIMain : MonoBehaviour {
             // that the facing is left as it is. Only yaw is kept, so the player does not tilt.
             if (Vector3.Distance(con.transform.position, holdObj.transform.position) > 1.5)
             {
-                Vector3 targetT = Quaternion.LookRotation(holdObj.transform.position - con.transform.position).eulerAngles;
-                targetT.x = 0;
-                targetT.z = 0;
-                con.transform.rotation = Quaternion.Slerp(con.transform.rotation, Quaternion.Euler(targetT), Time.deltaTime * 10);
+                Vector3 targetAngles = Quaternion.LookRotation(holdObj.transform.position - con.transform.position).eulerAngles;
+                targetAngles.x = 0;
+                targetAngles.z = 0;
+                con.transform.rotation = Quaternion.Slerp(con.transform.rotation, Quaternion.Euler(targetAngles), Time.deltaTime * 10);
             }
 
             // Projects the ghost from the main camera into this object's camera space to put the
