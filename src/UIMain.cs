@@ -624,7 +624,7 @@ public class UIMain : MonoBehaviour {
                 if (LevelUpWindowClose)
                 {
                     LevelUpWindowClose = false;
-                    CameraControler(maincamera, 0);
+                    movePlayerToPreset(maincamera, 0);
                     userData.data.tutoProgress = 501;
                 }
             break;
@@ -656,7 +656,7 @@ public class UIMain : MonoBehaviour {
                 BuyButton.SetActive(false);
                 BkPanel.SetActive(true);
                 TweenAlpha.Begin(BkPanel, 0.1f, 1.0f);
-                CameraControler(maincamera, 0);
+                movePlayerToPreset(maincamera, 0);
                 MessageData d = MessageData.MasterByID(1);
                 mc.cannottext = true;
                 mc.show(d.text, d.speeker);
@@ -1305,7 +1305,7 @@ public class UIMain : MonoBehaviour {
             case 311:
                 mc.cannottext = false;
                 KasumiObj.SetActive(false);
-                CameraControler(maincamera,3);
+                movePlayerToPreset(maincamera,3);
                 StartCoroutine(WaitTime(3f));
                 break;
             case 312:
@@ -3394,11 +3394,12 @@ public class UIMain : MonoBehaviour {
         onReaded();
     }
     /// <summary>
-    /// Places the character controller at preset num (0 to 4) of playerInitPos and playerInitRot.
+    /// Places the character controller at preset presetNum (0 to 4) of playerInitPos and
+    /// playerInitRot.
     /// </summary>
-    void CameraControler(GameObject go, int num)
+    void movePlayerToPreset(GameObject go, int presetNum)
     {
-        con.transform.position = playerInitPos[num];
-        con.transform.rotation = Quaternion.Euler(playerInitRot[num]);
+        con.transform.position = playerInitPos[presetNum];
+        con.transform.rotation = Quaternion.Euler(playerInitRot[presetNum]);
     }              
 }
