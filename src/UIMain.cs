@@ -305,12 +305,12 @@ public class UIMain : MonoBehaviour {
         if (Physics.Raycast(ray, out hit))
         {
 
-            GameObject obj = hit.collider.gameObject;
-            Debug.Log("hit:" + obj.name);
+            GameObject hitObj = hit.collider.gameObject;
+            Debug.Log("hit:" + hitObj.name);
             
 			// Ignores objects 8 units or more from the camera, except during tutorial step 104,
 			// where the first ghost must be tappable at any distance.
-			if (Vector3.Distance(obj.transform.position, maincamera.transform.position) >= 8.0f && userData.data.tutoProgress != 104)
+			if (Vector3.Distance(hitObj.transform.position, maincamera.transform.position) >= 8.0f && userData.data.tutoProgress != 104)
 			{
 				return;
 			}            
@@ -318,62 +318,62 @@ public class UIMain : MonoBehaviour {
             // Each tap locks on, plays smoke and the sprayer sound, and takes one life. Exorcism
             // runs when life reaches exactly 0; further taps take life below 0 without running it
             // again.
-            if (obj.tag == "ghost")
+            if (hitObj.tag == "ghost")
             {
-                holdCamera(obj);
+                holdCamera(hitObj);
                 GameObject prefab = (GameObject)Resources.Load("exo_smoke");
                 // The smoke starts 30% of the way from the player to the ghost and faces a point
                 // 0.5 above the ghost's pivot.
-                GameObject effect = (GameObject)Instantiate(prefab, Vector3.Lerp(con.transform.position,obj.transform.position,0.3f), Quaternion.identity);
+                GameObject effect = (GameObject)Instantiate(prefab, Vector3.Lerp(con.transform.position,hitObj.transform.position,0.3f), Quaternion.identity);
                 Main.sm.playSprayer1(con.transform.position);                
 
-                effect.transform.LookAt(new Vector3(obj.transform.position.x, obj.transform.position.y + 0.5f, obj.transform.position.z));
-                Ghost ghost = obj.GetComponent<Ghost>();
+                effect.transform.LookAt(new Vector3(hitObj.transform.position.x, hitObj.transform.position.y + 0.5f, hitObj.transform.position.z));
+                Ghost ghost = hitObj.GetComponent<Ghost>();
                 ghost.life--;
                 ghost.tapAction();
                 if (ghost.life == 0)
                 {
-                    exorcismAction(obj);
+                    exorcismAction(hitObj);
                 }
             }
-            else if (obj.tag == "door")
+            else if (hitObj.tag == "door")
             {
                 // Overrides the door settings for one open-and-close cycle that closes after 3.
-                DoorController doorCon = obj.GetComponent<DoorController>();
+                DoorController doorCon = hitObj.GetComponent<DoorController>();
                 doorCon.openSpeed = 30f;
                 doorCon.loopNum = 1;
                 doorCon.closeTime = 3f;
                 doorCon.openAndClose();
 
             }
-            else if (obj.tag == "mayoke")
+            else if (hitObj.tag == "mayoke")
             {
                 // Mayoke items and the namakubi effect both give fires through onMayokeTrigger.
-                onMayokeTrigger(obj);
+                onMayokeTrigger(hitObj);
             }
-            else if (obj.name == "trashbag")
+            else if (hitObj.name == "trashbag")
             {
-                obj.GetComponent<trashbag>().startAnim();
+                hitObj.GetComponent<trashbag>().startAnim();
             }
-            else if (obj.tag == "photo_frame")
+            else if (hitObj.tag == "photo_frame")
             {
-                PhotoFrame PF = obj.GetComponent<PhotoFrame>();
+                PhotoFrame PF = hitObj.GetComponent<PhotoFrame>();
                 PF.change();
             }
-            else if (obj.tag == "namakubi_effect")
+            else if (hitObj.tag == "namakubi_effect")
             {
-                onMayokeTrigger(obj);
+                onMayokeTrigger(hitObj);
             }
-            else if (obj.name == "radio")
+            else if (hitObj.name == "radio")
             {
-                obj.GetComponent<PlaySoundOnClick>().play(5);
+                hitObj.GetComponent<PlaySoundOnClick>().play(5);
             }
-            else if (obj.name == "doorFrame_1")
+            else if (hitObj.name == "doorFrame_1")
             {
                 Debug.Log("DOOR FRAME");
-                obj.GetComponent<PlaySoundOnClick>().play(5);
+                hitObj.GetComponent<PlaySoundOnClick>().play(5);
             }
-			else if (obj.tag == "openurl")
+			else if (hitObj.tag == "openurl")
 			{
 				Debug.Log("openurl");
 				Application.OpenURL("http://store.example/res/ourkillgame/store");
@@ -2924,16 +2924,16 @@ public class UIMain : MonoBehaviour {
     /// Turns a tapped mayoke item or namakubi effect into collectible fires and removes the item.
     /// The namakubi effect gives 2 fires; a Mayoke gives goodsId + 1, so goodsId 0 gives one.
     /// </summary>
-    public void onMayokeTrigger(GameObject obj)
+    public void onMayokeTrigger(GameObject tappedObj)
     {
         int goodsId = 0;
-        if (obj.tag == "namakubi_effect")
+        if (tappedObj.tag == "namakubi_effect")
         {
             goodsId = 2;
         }
         else
         {
-            Mayoke mayoke = obj.GetComponent<Mayoke>();
+            Mayoke mayoke = tappedObj.GetComponent<Mayoke>();
             goodsId = mayoke.goodsId + 1;
             Debug.Log("goodsId:" + mayoke.goodsId);
         }
@@ -2954,14 +2954,14 @@ public class UIMain : MonoBehaviour {
             fire.fireX = UnityEngine.Random.Range(-300, 300);
             fire.fireY = UnityEngine.Random.Range(-200, 200);
         }
-        Destroy(obj);
+        Destroy(tappedObj);
     }
 
-    void holdCamera(GameObject obj)
+    void holdCamera(GameObject ghostObj)
     {
         Debug.Log("**************** HOLD *************************");
         
-        holdObj = obj;
+        holdObj = ghostObj;
         lockIcon.SetActive(true);
     }
 
@@ -2972,15 +2972,15 @@ public class UIMain : MonoBehaviour {
         lockOff.SetActive(false);
     }
 
-    void exorcismAction(GameObject obj)
+    void exorcismAction(GameObject ghostObj)
     {
-        Debug.Log("Ghost ID ****>> " + obj.GetComponent<Ghost>().ghostId);
+        Debug.Log("Ghost ID ****>> " + ghostObj.GetComponent<Ghost>().ghostId);
         GameObject exorcismPrefab = (GameObject)Resources.Load("exo_comp");
-        GameObject exorcismObj = (GameObject)Instantiate(exorcismPrefab, Vector3.Lerp(con.transform.position, obj.transform.position, 0.3f), Quaternion.LookRotation(Vector3.up));
+        GameObject exorcismObj = (GameObject)Instantiate(exorcismPrefab, Vector3.Lerp(con.transform.position, ghostObj.transform.position, 0.3f), Quaternion.LookRotation(Vector3.up));
 
         // The voice table is indexed by ghostId - 1, so it covers ghost IDs 1 to 35. Only the
         // first name of each entry is read, and the clip is loaded from Resources under Sound/.
-        String voiceFile = "Sound/" + exorcismGhostVoice[(obj.GetComponent<Ghost>().ghostId - 1)][0];
+        String voiceFile = "Sound/" + exorcismGhostVoice[(ghostObj.GetComponent<Ghost>().ghostId - 1)][0];
         AudioClip exorcismVoice = Resources.Load(voiceFile, typeof(AudioClip)) as AudioClip;
         if (userData.data.SEOn)
         {
@@ -3003,7 +3003,7 @@ public class UIMain : MonoBehaviour {
         // onFirePress. Tutorial step 119 waits for it to reach zero.
         fireGetCount += 10;
 
-        Ghost ghost = obj.GetComponent<Ghost>();
+        Ghost ghost = ghostObj.GetComponent<Ghost>();
         GhostData ghostData = GhostData.MasterByID(ghost.ghostId);
 
 
@@ -3069,30 +3069,30 @@ public class UIMain : MonoBehaviour {
         unHold();
         // ghostCount is indexed by ghostId - 1, like the voice table.
         userData.data.ghostCount[ghost.ghostId-1]++;
-        if (obj.GetComponent<Ghost>().newGhost)
+        if (ghostObj.GetComponent<Ghost>().newGhost)
         {
             Main.inRoomNewest = false;
 
             // Adds the ghost to debutGhostIds only once; the loop is a duplicate check.
             Boolean debutGhostIdsNeedAdd =true;
             foreach(int debutId in userData.data.debutGhostIds){
-                 if(debutId == obj.GetComponent<Ghost>().ghostId){
+                 if(debutId == ghostObj.GetComponent<Ghost>().ghostId){
                     debutGhostIdsNeedAdd =false;
                  }
                  
             }
             if(debutGhostIdsNeedAdd){
-                userData.data.debutGhostIds.Add(obj.GetComponent<Ghost>().ghostId);
+                userData.data.debutGhostIds.Add(ghostObj.GetComponent<Ghost>().ghostId);
 
             }
             // Saved before the info window coroutine starts, so the debut record is stored first.
             UserData.Save();
-            StartCoroutine(showNewGhostInfo(obj.GetComponent<Ghost>().ghostId));
+            StartCoroutine(showNewGhostInfo(ghostObj.GetComponent<Ghost>().ghostId));
         }
 
         // If the exorcised ghost was the hamaya target, the hamaya effects under hamayaObject are
         // removed.
-        if (hamayaTarget != null && hamayaTarget == obj)
+        if (hamayaTarget != null && hamayaTarget == ghostObj)
         {
             int childCount = hamayaObject.transform.childCount;
             // Destroy takes effect at the end of the frame, so GetChild(i) stays valid while the
