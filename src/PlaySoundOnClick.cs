@@ -11,15 +11,15 @@ public class PlaySoundOnClick : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// min is how long in seconds the sound may play before Update stops it.
+	/// seconds is how long the sound may play before Update stops it.
 	/// </summary>
-	public void play(float min)
+	public void play(float seconds)
 	{
 		if(UserData.instance.data.SEOn)
 		{
 			audio.Play();
 		}
-		playTime = min;
+		playTime = seconds;
 	}
 	
 	// Update is called once per frame
