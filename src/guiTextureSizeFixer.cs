@@ -42,7 +42,7 @@ public class guiTextureSizeFixer : MonoBehaviour {
 		float ScreenSize;
 		float TextureSize;
 		float Size;
-		float Diff;
+		float Scale;
 		float SizeX;
 		float SizeY;
 
@@ -54,13 +54,13 @@ public class guiTextureSizeFixer : MonoBehaviour {
 		
 		Size = ScreenSize * size;
 		
-		// Diff is the scale factor; for example, a screen 1000 px high, size 0.2 and a 100 px
-		// texture give Size 200 and Diff 2, so a 50 px width becomes 100.
-		Diff = Size / TextureSize;
+		// Scale is the scale factor; for example, a screen 1000 px high, size 0.2 and a 100 px
+		// texture give Size 200 and Scale 2, so a 50 px width becomes 100.
+		Scale = Size / TextureSize;
 		
 		SizeY = fixTo == SIZEFIX.HEIGHT ? Size : 0;
-		SizeX = fixTo == SIZEFIX.HEIGHT ? guiTexture.texture.width * Diff : Size;
-		SizeY = fixTo == SIZEFIX.HEIGHT ? SizeY : guiTexture.texture.height * Diff;
+		SizeX = fixTo == SIZEFIX.HEIGHT ? guiTexture.texture.width * Scale : Size;
+		SizeY = fixTo == SIZEFIX.HEIGHT ? SizeY : guiTexture.texture.height * Scale;
 
 		// The offsets place the anchor at the GameObject position: LEFT starts there, CENTER
 		// centres on it, RIGHT ends there.
