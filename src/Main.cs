@@ -1199,21 +1199,19 @@ public class Main : MonoBehaviour
 	public void SoundInitialize()
 	{
 		GameObject[] bgms = GameObject.FindGameObjectsWithTag("BGM");
-		GameObject[] sownds = GameObject.FindGameObjectsWithTag("SoundEffect");
-		sownds = sownds.Concat(GameObject.FindGameObjectsWithTag("door")).ToArray();
-		GameObject[] array = bgms;
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] sounds = GameObject.FindGameObjectsWithTag("SoundEffect");
+		sounds = sounds.Concat(GameObject.FindGameObjectsWithTag("door")).ToArray();
+		for (int i = 0; i < bgms.Length; i++)
 		{
-			GameObject bgm = array[i];
+			GameObject bgm = bgms[i];
 			// Mute follows the saved BGM and SE settings and is applied only at startup.
 			bgm.audio.mute = !this.userData.data.BGMOn;
 		}
 		this.mainCamera.gameObject.audio.mute = !this.userData.data.BGMOn;
-		array = sownds;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < sounds.Length; i++)
 		{
-			GameObject sownd = array[i];
-			sownd.audio.mute = !this.userData.data.SEOn;
+			GameObject sound = sounds[i];
+			sound.audio.mute = !this.userData.data.SEOn;
 		}
 	}
 }
