@@ -282,7 +282,7 @@ public class Main : MonoBehaviour
         }
         Debug.Log("*********** START GHOST ****************");
         this.loadAndInRoomGhost();
-        this.userData.data.nextGhostCommingTime += (long)Main.ghostCommingInterval;
+        this.userData.data.nextGhostCommingTime += Main.ghostCommingInterval;
         num++;
       }
       this.userData.data.inRoomGhostCount = num;
@@ -381,7 +381,7 @@ public class Main : MonoBehaviour
 		if (this.userData.data.tutoProgress >= 999 && Main.roomActionFlg)
 		{
 			this.intervalTime += Time.deltaTime;
-			if ((double)this.intervalTime >= 1.0)
+			if (this.intervalTime >= 1.0)
 			{
 				this.intervalTime = 0f;
 				Bunner.bunnerShow();
@@ -401,7 +401,7 @@ public class Main : MonoBehaviour
 				if (this.userData.data.nextGhostCommingTime < TimeHelper.TickSec() && this.userData.data.inRoomGhostCount < this.userData.getMaxGhost())
 				{
 					this.loadAndInRoomGhost();
-					this.userData.data.nextGhostCommingTime += (long)Main.ghostCommingInterval;
+					this.userData.data.nextGhostCommingTime += Main.ghostCommingInterval;
 					this.userData.data.inRoomGhostCount++;
 					UserData.Save();
 				}
@@ -424,7 +424,7 @@ public class Main : MonoBehaviour
 		else if (this.userData.data.tutoProgress < 999 || !Main.roomActionFlg)
 		{
 			this.intervalTime += Time.deltaTime;
-			if ((double)this.intervalTime >= 1.0)
+			if (this.intervalTime >= 1.0)
 			{
 				this.intervalTime = 0f;
 				Bunner.bunnerHide();
@@ -438,7 +438,7 @@ public class Main : MonoBehaviour
       return;
 		}
 		this.intervalTimeMayoke += Time.deltaTime;
-		if ((double)this.intervalTimeMayoke >= 10.0)
+		if (this.intervalTimeMayoke >= 10.0)
 		{
 			this.intervalTimeMayoke = 0f;
 			if (Main.innerScene == 0)
@@ -454,7 +454,7 @@ public class Main : MonoBehaviour
 		}
 		Main.phenomenonTime += Time.deltaTime;
 		this.intervalTimePhenomenon += Time.deltaTime;
-		if ((double)this.intervalTimePhenomenon >= 10.0)
+		if (this.intervalTimePhenomenon >= 10.0)
 		{
 			this.intervalTimePhenomenon = 0f;
 			this.phenomenon();
@@ -519,11 +519,11 @@ public class Main : MonoBehaviour
     {
       iTween.ShakeRotation(this.con.gameObject, iTween.Hash(new object[] {
         "y",
-        Convert.ToDouble(5),
+        5.0,
         "x",
-        Convert.ToDouble(5),
+        5.0,
         "time",
-        Convert.ToDouble(0.7)
+        0.7
       }));
     }
     // Range(0, 5) returns 0 to 4, so the extra effects below play 1 time in 5.
@@ -905,7 +905,7 @@ public class Main : MonoBehaviour
 	private void setNextPhonomenonTime()
 	{
 		// The integer overload excludes 180, so the wait is 30 to 179 seconds of room time.
-		Main.nextPhenomenonTime = (float)UnityEngine.Random.Range(30, 180);
+		Main.nextPhenomenonTime = UnityEngine.Random.Range(30, 180);
 	}
 
 	private void onClick()
