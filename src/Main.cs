@@ -441,7 +441,7 @@ public class Main : MonoBehaviour
 		if (this.intervalTimeMayoke >= 10.0)
 		{
 			this.intervalTimeMayoke = 0f;
-			if (Main.innerScene == 0)
+			if (Main.innerScene == Main.SCENE_MAIN)
 			{
 				// Only written while in the room, so time spent on the other screens also counts
 				// as away at the next start.
