@@ -178,10 +178,10 @@ public class Main : MonoBehaviour
   /// </summary>
   private void updateSOfudaCount()
   {
-    string date1 = System.DateTime.Now.ToString("yyyy/MM/dd");
+    string today = System.DateTime.Now.ToString("yyyy/MM/dd");
     
-    string date2 = this.userData.data.lastStartupDate;
-    if(date1 != date2)
+    string lastDate = this.userData.data.lastStartupDate;
+    if(today != lastDate)
     {
       if(userData.data.hamaya02)
       {
@@ -192,7 +192,7 @@ public class Main : MonoBehaviour
         userData.data.fudaSCount = 3;
       }
     }
-    this.userData.data.lastStartupDate = date1;
+    this.userData.data.lastStartupDate = today;
     UserData.Save();
   }
 
