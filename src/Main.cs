@@ -228,13 +228,13 @@ public class Main : MonoBehaviour
 
 	private void Start()
 	{
-    GameObject obj = GameObject.FindGameObjectWithTag("sound_manager");
-    if (obj == null)
+    GameObject soundManagerObj = GameObject.FindGameObjectWithTag("sound_manager");
+    if (soundManagerObj == null)
     {
       GameObject prefab = (GameObject)Resources.Load("SoundManager");
-      obj = (GameObject)UnityEngine.Object.Instantiate(prefab);
+      soundManagerObj = (GameObject)UnityEngine.Object.Instantiate(prefab);
     }
-    Main.sm = obj.GetComponent<SoundManager>();
+    Main.sm = soundManagerObj.GetComponent<SoundManager>();
     
     // One slot per allowed ghost, each due now.
     InRoomGhost.inRoomGhostList = new List<InRoomGhost>();
@@ -252,7 +252,7 @@ public class Main : MonoBehaviour
     
     setMayokeCount();
     //幽霊配置
-    int num = 0;
+    int ghostCount = 0;
     if (this.userData.data.tutoProgress == 999)
     {
       Debug.Log("$$$$$$$ inRoomGhostCount:" + userData.data.inRoomGhostCount);
@@ -265,7 +265,7 @@ public class Main : MonoBehaviour
       while (i < this.userData.data.inRoomGhostCount)
       {
         this.loadAndInRoomGhost();
-        num++;
+        ghostCount++;
         i++;
         
       }
@@ -276,16 +276,16 @@ public class Main : MonoBehaviour
       {
         // When the cap stops the loop, nextGhostCommingTime stays in the past, so Update adds a
         // ghost on the next one-second tick after a slot frees.
-        if (num >= this.userData.getMaxGhost())
+        if (ghostCount >= this.userData.getMaxGhost())
         {
           break;
         }
         Debug.Log("*********** START GHOST ****************");
         this.loadAndInRoomGhost();
         this.userData.data.nextGhostCommingTime += Main.ghostCommingInterval;
-        num++;
+        ghostCount++;
       }
-      this.userData.data.inRoomGhostCount = num;
+      this.userData.data.inRoomGhostCount = ghostCount;
       UserData.Save();
     }
     reviewedOfuda();
