@@ -695,40 +695,40 @@ public class Main : MonoBehaviour
 		// With no debut pending, an already seen ghost is picked from debutGhostIds.
 		if (waitList.Count == 0)
 		{
-			this.userData.data.debutGhostIds.ForEach(delegate(int debutGhostIds)
+			this.userData.data.debutGhostIds.ForEach(delegate(int debutGhostId)
 			{
-				waitList.Add(debutGhostIds);
+				waitList.Add(debutGhostId);
 			});
 		}
-		// Range(int, int) excludes its upper bound, so sev runs 1 to waitList.Count and indexes
+		// Range(int, int) excludes its upper bound, so pick runs 1 to waitList.Count and indexes
 		// the whole list.
-		int sev = UnityEngine.Random.Range(1, waitList.Count + 1);
-		int ghostId2 = waitList[sev - 1];
+		int pick = UnityEngine.Random.Range(1, waitList.Count + 1);
+		int arrivingGhostId = waitList[pick - 1];
     if (this.DebugGhostId > 0)
 		{
-			ghostId2 = this.DebugGhostId;
+			arrivingGhostId = this.DebugGhostId;
 		}
     
     // The masters above cover ids 1 to 35, so 36 is folded back to 1.
-    if(ghostId2 == 36)
+    if(arrivingGhostId == 36)
     {
-      ghostId2 = 1;
+      arrivingGhostId = 1;
     }
     
-		foreach (InRoomGhost irg2 in InRoomGhost.inRoomGhostList)
+		foreach (InRoomGhost irg in InRoomGhost.inRoomGhostList)
 		{
-			if (irg2.ghostObj == null)
+			if (irg.ghostObj == null)
 			{
 				// Computed before the ghost joins debutGhostIds, so this arrival still counts as
 				// new.
-				bool newGhost = !this.userData.data.debutGhostIds.Contains(ghostId2);
+				bool newGhost = !this.userData.data.debutGhostIds.Contains(arrivingGhostId);
 				
         if (newGhost && Main.roomActionFlg)
         {
           Debug.Log("newGnewGnewGnewGnewGnewGnewGnewGnewGnewGnewGnewGnewGnewGnewG");
-          if(ghostId2 >= 3)
+          if(arrivingGhostId >= 3)
           {
-            GameObject prefab = (GameObject)Resources.Load("FirstGhostAction/FirstGhostAction" + ghostId2);
+            GameObject prefab = (GameObject)Resources.Load("FirstGhostAction/FirstGhostAction" + arrivingGhostId);
             GameObject actionObj = (GameObject)UnityEngine.Object.Instantiate(prefab);
             if(actionObj != null)
             {
@@ -738,7 +738,7 @@ public class Main : MonoBehaviour
             }
           }
         }
-				irg2.loadGhost(GhostData.MasterByID(ghostId2), GhostActionData.MasterByID(ghostId2), this.userData.data.debutGhostIds.Contains(ghostId2) ? false : true, nextSurpriseFlg);
+				irg.loadGhost(GhostData.MasterByID(arrivingGhostId), GhostActionData.MasterByID(arrivingGhostId), this.userData.data.debutGhostIds.Contains(arrivingGhostId) ? false : true, nextSurpriseFlg);
 				break;
 			}
 		}
