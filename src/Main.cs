@@ -776,18 +776,18 @@ public class Main : MonoBehaviour
 				break;
 			}
 			GameObject prefab = (GameObject)Resources.Load("MayokeGoods");
-			GameObject obj = (GameObject)UnityEngine.Object.Instantiate(prefab);
-			obj.transform.position = new Vector3(UnityEngine.Random.Range(1.1f, 10f), -3.8f, UnityEngine.Random.Range(6.4f, 13f));
+			GameObject mayokeObj = (GameObject)UnityEngine.Object.Instantiate(prefab);
+			mayokeObj.transform.position = new Vector3(UnityEngine.Random.Range(1.1f, 10f), -3.8f, UnityEngine.Random.Range(6.4f, 13f));
 			// The level picks how many of goodsNames may be chosen, and the index runs from 0 to
 			// that count minus 1.
-			int num = UnityEngine.Random.Range(0, this.userData.mayokeGoodsLevel[this.userData.data.level]);
-			GameObject goodsprefab = (GameObject)Resources.Load(Mayoke.goodsNames[num]);
+			int goodsId = UnityEngine.Random.Range(0, this.userData.mayokeGoodsLevel[this.userData.data.level]);
+			GameObject goodsprefab = (GameObject)Resources.Load(Mayoke.goodsNames[goodsId]);
 			GameObject goodsObj = (GameObject)UnityEngine.Object.Instantiate(goodsprefab);
-			goodsObj.transform.parent = obj.transform;
+			goodsObj.transform.parent = mayokeObj.transform;
 			goodsObj.transform.localPosition = new Vector3(0f, 0f, 0f);
-			Mayoke mymsc = obj.GetComponent<Mayoke>();
-			mymsc.onTrigger += this.onMayokeTrigger;
-			mymsc.goodsId = num;
+			Mayoke mayoke = mayokeObj.GetComponent<Mayoke>();
+			mayoke.onTrigger += this.onMayokeTrigger;
+			mayoke.goodsId = goodsId;
 		}
 		// An ofuda with no end time (3 and 7 only owe charm items) is used up by one spawn batch; a
 		// timed one runs until its expiry in Update. The owed count is always cleared.
