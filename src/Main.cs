@@ -851,8 +851,8 @@ public class Main : MonoBehaviour
     	  break;
     	case 1:
     		GameObject prefab = (GameObject)Resources.Load("effect/Wall_BloodHand");
-    		GameObject obj = (GameObject)UnityEngine.Object.Instantiate(prefab);
-    		obj.GetComponent<AppearBloodHand>().startHand();
+    		GameObject bloodHand = (GameObject)UnityEngine.Object.Instantiate(prefab);
+    		bloodHand.GetComponent<AppearBloodHand>().startHand();
     	  break;
     	case 2:
     		GameObject.Find("animate_sofa").gameObject.GetComponent<PolternController>().animStart = true;
@@ -866,13 +866,13 @@ public class Main : MonoBehaviour
     		}
     	  break;
     	case 3:
-    		GameObject gofst = (GameObject)Resources.Load("effect/horror_wall_02");
-    		GameObject gobj = (GameObject)UnityEngine.Object.Instantiate(gofst);
+    		GameObject horrorWallPrefab = (GameObject)Resources.Load("effect/horror_wall_02");
+    		GameObject horrorWall = (GameObject)UnityEngine.Object.Instantiate(horrorWallPrefab);
     		if (this.userData.data.SEOn)
     		{
     			GameObject.Find("SeBloodSplash").audio.Play();
     		}
-    		UnityEngine.Object.Destroy(gobj, 10f);
+    		UnityEngine.Object.Destroy(horrorWall, 10f);
     	  break;
     	case 4:
     		GameObject[] doors = GameObject.FindGameObjectsWithTag("door");
@@ -888,13 +888,13 @@ public class Main : MonoBehaviour
     		}
     	  break;
     	case 5:
-    		GameObject bpefab = (GameObject)Resources.Load("effect/Wall_BloodSplash");
-    		GameObject bobj = (GameObject)UnityEngine.Object.Instantiate(bpefab);
+    		GameObject bloodSplashPrefab = (GameObject)Resources.Load("effect/Wall_BloodSplash");
+    		GameObject bloodSplash = (GameObject)UnityEngine.Object.Instantiate(bloodSplashPrefab);
     		if (this.userData.data.SEOn)
     		{
     			GameObject.Find("SeBloodSplash").audio.Play();
     		}
-    		UnityEngine.Object.Destroy(bobj, 10f);
+    		UnityEngine.Object.Destroy(bloodSplash, 10f);
     		break;
     	default:
     	  break;
