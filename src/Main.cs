@@ -738,7 +738,7 @@ public class Main : MonoBehaviour
             }
           }
         }
-				irg.loadGhost(GhostData.MasterByID(arrivingGhostId), GhostActionData.MasterByID(arrivingGhostId), this.userData.data.debutGhostIds.Contains(arrivingGhostId) ? false : true, nextSurpriseFlg);
+				irg.loadGhost(GhostData.MasterByID(arrivingGhostId), GhostActionData.MasterByID(arrivingGhostId), !this.userData.data.debutGhostIds.Contains(arrivingGhostId), nextSurpriseFlg);
 				break;
 			}
 		}
