@@ -50,7 +50,7 @@ public class Main : MonoBehaviour
 	public GameObject top_box;
 	public GameObject bottom_box;
 	private int transitionStep;
-	private float cameraChangTime;
+	private float cameraChangeTime;
 	public static bool roomActionFlg = true;
 	private Camera toCamera;
 	private List<InRoomGhost> inRoomGhostList;
@@ -504,7 +504,7 @@ public class Main : MonoBehaviour
     {
       yield break;
     }
-    base.StartCoroutine(this.surprizeDmageEffect(sakuraDamageId));
+    base.StartCoroutine(this.surpriseDamageEffect(sakuraDamageId));
     Main.sm.playSakuraVoice(this.con.transform.position);
     yield return new WaitForSeconds(0.5f);
     this.damageRedImage.SetActive(false);
@@ -512,7 +512,7 @@ public class Main : MonoBehaviour
     yield return null;
   }
   
-  private IEnumerator surprizeDmageEffect(int sakuraDamageId)
+  private IEnumerator surpriseDamageEffect(int sakuraDamageId)
   {
     Debug.Log("!!!!!!!Damage:" + sakuraDamageId);
     if(sakuraDamageId == (int)Ghost.GHOST_ID.YURI || sakuraDamageId == (int)Ghost.GHOST_ID.AKA_TSUKI)
@@ -536,16 +536,16 @@ public class Main : MonoBehaviour
       //Ghost damage effect(Random)
       if(sakuraDamageId == (int)Ghost.GHOST_ID.KANATSUKI || sakuraDamageId == (int)Ghost.GHOST_ID.TOI || sakuraDamageId == (int)Ghost.GHOST_ID.FUKUMI)
       {
-        GameObject surprizePrefab = (GameObject)Resources.Load("Ghost/surpriseTex/surpriseHand");
+        GameObject surprisePrefab = (GameObject)Resources.Load("Ghost/surpriseTex/surpriseHand");
         if (sakuraDamageId == (int)Ghost.GHOST_ID.KANATSUKI || sakuraDamageId == (int)Ghost.GHOST_ID.FUKUMI)
         {
-          surprizePrefab = (GameObject)Resources.Load("Ghost/surpriseTex/surpriseHand");
+          surprisePrefab = (GameObject)Resources.Load("Ghost/surpriseTex/surpriseHand");
         }
         else if (sakuraDamageId == (int)Ghost.GHOST_ID.TOI)
         {
-          surprizePrefab = (GameObject)Resources.Load("Ghost/surpriseTex/surpriseGel");
+          surprisePrefab = (GameObject)Resources.Load("Ghost/surpriseTex/surpriseGel");
         }
-        GameObject surpriseImageObj = (GameObject)UnityEngine.Object.Instantiate(surprizePrefab);
+        GameObject surpriseImageObj = (GameObject)UnityEngine.Object.Instantiate(surprisePrefab);
 
         surpriseImageObj.transform.parent = GameObject.Find("UICamera").transform;
         surpriseImageObj.transform.localPosition = new Vector3(UnityEngine.Random.Range(-500f, 500f), UnityEngine.Random.Range(-250f, 250f));
@@ -899,10 +899,10 @@ public class Main : MonoBehaviour
     	default:
     	  break;
     }
-		this.setNextPhonomenonTime();
+		this.setNextPhenomenonTime();
 	}
 
-	private void setNextPhonomenonTime()
+	private void setNextPhenomenonTime()
 	{
 		// The integer overload excludes 180, so the wait is 30 to 179 seconds of room time.
 		Main.nextPhenomenonTime = UnityEngine.Random.Range(30, 180);
