@@ -999,10 +999,10 @@ public class Main : MonoBehaviour
 			return;
 		}
     Main.innerScene = Main.SCENE_EXCHANGE;
-    base.StartCoroutine(this.toExtCoroutine());
+    base.StartCoroutine(this.toExchangeCoroutine());
 	}
 
-	private IEnumerator toExtCoroutine()
+	private IEnumerator toExchangeCoroutine()
 	{
     if (this.userData.data.SEOn)
     {
@@ -1122,7 +1122,7 @@ public class Main : MonoBehaviour
     // ToRoom(SmallAnchor)
     UIWidget meterWidget = this.LevelMeter.GetComponent<UIWidget>();
     UIWidget buyButtonWidget = this.ButtonBuyItem.GetComponent<UIWidget>();
-    // Room layout values, the counterpart of those set in toExtCoroutine.
+    // Room layout values, the counterpart of those set in toExchangeCoroutine.
     meterWidget.leftAnchor.absolute = 490;
     meterWidget.topAnchor.absolute = -238;
     buyButtonWidget.leftAnchor.absolute = 245;
