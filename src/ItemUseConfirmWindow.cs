@@ -382,9 +382,9 @@ public class ItemUseConfirmWindow : MonoBehaviour {
         if (this.userData.data.hamaya03) {prefabName = "HAMAYA_g";}
         else if (this.userData.data.hamaya02) {prefabName = "HAMAYA_s";}
         else {prefabName = "HAMAYA";}
-        var obj = Resources.Load(prefabName) as GameObject;
+        var hamayaPrefab = Resources.Load(prefabName) as GameObject;
         // プレハブからインスタンスを生成
-        GameObject hamayaInst = Instantiate(obj) as GameObject;
+        GameObject hamayaInst = Instantiate(hamayaPrefab) as GameObject;
         // プレハブの親を設定
         hamayaInst.transform.parent = this.HamayaBase.transform;
         // 角度などを調整
