@@ -132,7 +132,7 @@ public class ItemUseConfirmWindow : MonoBehaviour {
             // 破魔矢を使用可能かチェック
             if (Main.hamayaUse) {
                 // 破魔矢が使われているので警告を出します
-                StartCoroutine(usedHamayaErr(214));
+                StartCoroutine(itemUseErr(214));
                 // Every early return relies on the coroutine to set roomActionFlg and destroy this
                 // window once the warning has been read.
                 return;
@@ -141,7 +141,7 @@ public class ItemUseConfirmWindow : MonoBehaviour {
             if ( GameObject.FindGameObjectsWithTag("ghost").Length == 0) {
                 // The arrow needs a target, so with no object tagged "ghost" it is refused before
                 // any count or spirit points are spent.
-                StartCoroutine(usedHamayaErr(215));
+                StartCoroutine(itemUseErr(215));
                 return;
             }
 
@@ -203,7 +203,7 @@ public class ItemUseConfirmWindow : MonoBehaviour {
             // 除霊おふださん使われているかチェック
             if (Main.ofudaId > 0) {
                 // 御札が使われているので警告を出します
-                StartCoroutine(usedHamayaErr(213));
+                StartCoroutine(itemUseErr(213));
                 return;
             }
             // The gold talisman skips fudaSCount and points entirely, like the gold arrow.
@@ -331,7 +331,7 @@ public class ItemUseConfirmWindow : MonoBehaviour {
     /// <summary>
     /// 破魔矢を使用中の場合
     /// </summary>
-    private IEnumerator usedHamayaErr(int messageId) {
+    private IEnumerator itemUseErr(int messageId) {
         // アイテムウィンドウを消して
         this.itemWindow.SetActive(false);
         // メッセージを表示
