@@ -798,11 +798,11 @@ public class Main : MonoBehaviour
 		Main.mayokeCount = 0;
 	}
 
-	public void onMayokeTrigger(GameObject obj)
+	public void onMayokeTrigger(GameObject tappedObj)
 	{
 		Debug.Log("Main Mayoke ayokeMayokeMayoke");
 		UIMain ui = GameObject.Find("UICamera").GetComponent<UIMain>();
-		ui.onMayokeTrigger(obj);
+		ui.onMayokeTrigger(tappedObj);
 	}
 
 	private void phenomenon()
