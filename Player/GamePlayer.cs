@@ -197,14 +197,15 @@ public static partial class GamePlayer
 		return under;
 	}
 
-	// An open window's full-screen backdrop collider lies over all that is outside the window, so a
-	// touch meant for that lands on it: the window, if one is open and go lies outside it.
+	// An open window's full-screen backdrop collider lies over all that is outside the window and over
+	// the window's parts behind it (a greater z), so a touch meant for those lands on it: the window,
+	// if one is open and go lies outside it or behind its backdrop.
 	static GameObject BlockingWindow(GameObject go)
 	{
 		foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType(typeof(BoxCollider)))
 		{
 			Transform window = box.transform.parent;
-			if (box.enabled && box.size.x >= Screen.width && box.size.y >= Screen.height && IsUI(box.gameObject) && !go.transform.IsChildOf(window))
+			if (box.enabled && box.size.x >= Screen.width && box.size.y >= Screen.height && IsUI(box.gameObject) && (!go.transform.IsChildOf(window) || go.transform.position.z > box.transform.position.z))
 				return window.gameObject;
 		}
 		return null;

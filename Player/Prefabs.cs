@@ -196,10 +196,11 @@ public static partial class GamePlayer
 		w.itemNum = Label("ItemNum", root, 0, 0, false);
 		w.WhitePanel = Node("WhitePanel", root, 0, 0, 0, false);
 		Add<UIPanel>(w.WhitePanel).alpha = 0f;
-		w.FrontTapPanel = Backdrop(Node("FrontTapPanel", root, 0, 0, 0, false));
+		// The front panel lies in front of the window's parts (a smaller z), the message area in front of it.
+		w.FrontTapPanel = Backdrop(Node("FrontTapPanel", root, 0, 0, -1, false));
 		Wire(Button("UseButton", root, -100, -120), root, "onYesButton");
 		Wire(Button("CloseButton", root, 100, -120), root, "closeWindow");
-		MessageArea("MessageAreaItem", root, -220);
+		MessageArea("MessageAreaItem", root, -220).transform.localPosition = new Vector3(0, -220, -2);
 	}
 }
 
